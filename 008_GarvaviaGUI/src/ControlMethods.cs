@@ -7,17 +7,22 @@ namespace Garvavia.GUI
 		public enum InvokeOptions
 		{
 			OnlyWhenVisible,
-			Always
+			Always,
+			Asynchronous,
+			SendAndWait
 		}
 		
 		public static void InvokeOnRequired(this Control cntrl, MethodInvoker action, InvokeOptions invokeOptions = InvokeOptions.OnlyWhenVisible)
 		{
 			if (cntrl == null) return;
-			// A hidden control drops the action silently unless Always is given.
+			// A hidden control drops the action silently under OnlyWhenVisible.
 			if (invokeOptions == InvokeOptions.OnlyWhenVisible && cntrl.Visible == false) return;
 			
-			// BeginInvoke only queues the action, so the caller returns before it runs.
-			if (cntrl.InvokeRequired)
+			// BeginInvoke only queues the action, so the caller returns before it runs; SendAndWait
+			// blocks until it has run, and Asynchronous always queues it.
+			if (invokeOptions == InvokeOptions.SendAndWait && cntrl.InvokeRequired)
+				cntrl.Invoke(action);
+			else if (cntrl.InvokeRequired || invokeOptions == InvokeOptions.Asynchronous)
 				cntrl.BeginInvoke(action);
 			else
 				action.Invoke();

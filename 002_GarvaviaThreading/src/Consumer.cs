@@ -63,9 +63,8 @@ namespace Garvavia.Threading
 				int runningThreads = 0;
 				// Not locked; the thread list is only added to in SetupAndStartThreads.
 				foreach (Thread thread in m_BackgroundThreads)
-					if (thread.ThreadState != ThreadState.Aborted &&
-						thread.ThreadState != ThreadState.Stopped &&
-						thread.ThreadState != ThreadState.WaitSleepJoin)
+					// ThreadState is a set of flags and workers carry Background, so test the bits.
+					if ((thread.ThreadState & (ThreadState.Aborted | ThreadState.Stopped | ThreadState.WaitSleepJoin)) == 0)
 						runningThreads++;
 
 				return runningThreads;
@@ -81,7 +80,7 @@ namespace Garvavia.Threading
 			{
 				int sleepingThreads = 0;
 				foreach (Thread thread in m_BackgroundThreads)
-					if (thread.ThreadState == ThreadState.WaitSleepJoin)
+					if ((thread.ThreadState & ThreadState.WaitSleepJoin) != 0)
 						sleepingThreads++;
 
 				return sleepingThreads;

@@ -9,7 +9,6 @@ using Garvavia.GUI;
 
 
 using System.Security.Cryptography.X509Certificates;
-using static Garvavia.Framework.ExternPReport;
 
 
 namespace Garvavia.Framework
@@ -58,11 +57,11 @@ namespace Garvavia.Framework
 
     public class InvisiForm : Form
     {
-        Products m_ProductCode;
+        GARVAVIA_PRODUCT m_ProductCode;
 
         public InvisiForm(Products productCode)
         {
-            m_ProductCode = productCode;
+            m_ProductCode = (GARVAVIA_PRODUCT)productCode;
             InitializeComponent();
         }
 
@@ -336,7 +335,7 @@ namespace Garvavia.Framework
             return axLicenseActiveXControl1.GetUniqueID;
         }
 
-        public string GetErrorString( LicenseControlLib.PSLICENSE_ERRORCODE errorCode, LicenseControlLib.LICENSESIMOPERATION operation, LicenseControlLib.GARVAVIA_PRODUCT product )
+        public string GetErrorString( LicenseControlLib.PSLICENSE_ERRORCODE errorCode, LicenseControlLib.LICENSESIMOPERATION operation, Products product )
         {
             if (axLicenseActiveXControl1 == null) return "";
 
@@ -345,7 +344,7 @@ namespace Garvavia.Framework
             {
                 try
                 {
-                    error = axLicenseActiveXControl1.GetErrorString(errorCode, operation, product);
+                    error = axLicenseActiveXControl1.GetErrorString(errorCode, operation, (GARVAVIA_PRODUCT)product);
                 }
                 catch
                 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Garvavia.Configuration;
 using Garvavia.GUI;
-using Garvavia.GUI.Dialogs;
 
 namespace Garvavia.Framework
 {

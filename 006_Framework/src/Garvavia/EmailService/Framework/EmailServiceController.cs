@@ -17,6 +17,7 @@ using Garvavia.Logging;
 using Garvavia.Threading;
 using Garvavia.EmailService.Plugins.Database;
 using Garvavia.Security;
+using Environment = System.Environment;
 
 namespace Garvavia.EmailService.Framework {
 
@@ -289,6 +290,7 @@ namespace Garvavia.EmailService.Framework {
                 MultiLog generalMessages = new MultiLog();
 
                 m_Logging[LogSystem.MainTextLogKey] = generalMessages;
+                m_Logging[LogSystem.MainTraceLogKey] = new IgnoreLog();
                 if (m_Config.ServiceLogEnabled) {
                     FileLog serviceLogTempHolder = new FileLog(m_Config.ServiceLogPath);
                     generalMessages.Logs.Add(serviceLogTempHolder);
@@ -300,6 +302,7 @@ namespace Garvavia.EmailService.Framework {
                 if (m_Config.TraceLogEnabled) {
                     FileLog serviceTraceLogTempHolder = new FileLog(m_Config.TraceLogPath);
                     generalMessages.Logs.Add(serviceTraceLogTempHolder);
+                    m_Logging[LogSystem.MainTraceLogKey] = serviceTraceLogTempHolder;
                     //observe for when the log is written to by the device_LogError
                     if (!serviceTraceLogTempHolder.CheckLogIsWritable()) {
                         m_FailedTextLogs.Add(m_Config.TraceLogPath);
@@ -786,6 +789,7 @@ namespace Garvavia.EmailService.Framework {
             System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.SystemDefault;
             m_Emailer = new EmailProcessor();
             m_Emailer.LogFailure += new EventHandler<DeviceLogEventArgs>(m_Emailer_LogFailureSent);
+            m_Emailer.EmailSent += new EventHandler<EmailMessageEventArgs>(m_Emailer_MessageSent);
             // Unknown or unmatched values fall back to Network delivery. The match is
             // case-insensitive.
             string deliveryMethodString = m_Config.EmailServerDetails.DeliveryMethod.ToLowerInvariant();
@@ -813,10 +817,10 @@ namespace Garvavia.EmailService.Framework {
                 NetworkCredential passwordDetails = new NetworkCredential(m_Config.EmailServerDetails.From, m_Config.EmailServerDetails.Password);                               
                 // Port is cast from the configured value. A value above int.MaxValue would wrap
                 // before SmtpClient checks its range.
-                m_Emailer.SmtpClient = new SmtpClient { Host = m_Config.EmailServerDetails.Host, Port = (int)m_Config.EmailServerDetails.Port, EnableSsl = m_Config.EmailServerDetails.SSLEnabled, UseDefaultCredentials = m_Config.EmailServerDetails.DefaultCredentials, DeliveryMethod = deliveryMethod, Credentials = passwordDetails };
+                m_Emailer.SmtpClient = new SmtpClient { Host = m_Config.EmailServerDetails.Host, Port = (int)m_Config.EmailServerDetails.Port, EnableSsl = m_Config.EmailServerDetails.SSLEnabled, UseDefaultCredentials = m_Config.EmailServerDetails.DefaultCredentials, DeliveryMethod = deliveryMethod, Credentials = passwordDetails, PickupDirectoryLocation = m_Config.EmailServerDetails.DeliveryDirectory };
             }
             else {
-                m_Emailer.SmtpClient = new SmtpClient { Host = m_Config.EmailServerDetails.Host, Port = (int)m_Config.EmailServerDetails.Port, EnableSsl = m_Config.EmailServerDetails.SSLEnabled, UseDefaultCredentials = m_Config.EmailServerDetails.DefaultCredentials, DeliveryMethod = deliveryMethod };
+                m_Emailer.SmtpClient = new SmtpClient { Host = m_Config.EmailServerDetails.Host, Port = (int)m_Config.EmailServerDetails.Port, EnableSsl = m_Config.EmailServerDetails.SSLEnabled, UseDefaultCredentials = m_Config.EmailServerDetails.DefaultCredentials, DeliveryMethod = deliveryMethod, PickupDirectoryLocation = m_Config.EmailServerDetails.DeliveryDirectory };
             }
 
             m_Emailer.Start();

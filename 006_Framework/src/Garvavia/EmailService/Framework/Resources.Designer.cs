@@ -132,7 +132,7 @@ namespace Garvavia.EmailService.Framework {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to ERROR -5: the server was unable to find or load the machine specification file for this server.\r\nError report:\r\nMessage: {0}\r\nSource: {1}\r\nException call stack: {2}\r\nException Target classes: {3}\r\nStack Trace: {4}\r\nException Target Memebers: {5}\r\nInner Exception: {6}\r\nProcess will be aborted.\r\n\r\nFor more information, contact support..
+        ///   Looks up a localized string similar to ERROR -5: the server was unable to find or load the machine specification file for device '{0}'.\r\nError report:\r\nMessage: {1}\r\nStack Trace: {2}\r\nProcess will be aborted.\r\n\r\nFor more information, contact support..
         /// </summary>
         internal static string ErrorTerminalFailedToLoadException {
             get {
@@ -145,8 +145,6 @@ namespace Garvavia.EmailService.Framework {
         ///{0}
         ///{1}
         ///{2}
-        ///{3}
-        ///{4}
         ///.
         /// </summary>
         internal static string LogMessage {
@@ -156,7 +154,7 @@ namespace Garvavia.EmailService.Framework {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to unknown.
+        ///   Looks up a localized string similar to C:\Garvavia Software\Email Service\Email Service Settings.ini.
         /// </summary>
         internal static string SettingsSavePath {
             get {

@@ -25,7 +25,7 @@ namespace Garvavia.EmailService.Plugins {
 				port = defaultPort;
 			}
 			try {
-				var addresses = System.Net.Dns.GetHostAddresses(address);
+				var addresses = System.Net.Dns.GetHostAddresses(IPAndPortCleanup(address));
 				if (addresses.Length > 0)
 					foreach (var ipv4 in addresses) {
 						var bytes = ipv4.GetAddressBytes();

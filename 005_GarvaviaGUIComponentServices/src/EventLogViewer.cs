@@ -246,6 +246,11 @@ namespace Garvavia.GUI.ComponentServices
 			{
 				components.Dispose();
 			}
+			// The watched log raises events until disposed, so it goes with the control.
+			if (disposing)
+			{
+				m_WatchedEventLog.Dispose();
+			}
 			base.Dispose(disposing);
 		}
 

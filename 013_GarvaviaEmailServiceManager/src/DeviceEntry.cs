@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 using Garvavia.EmailService.Plugins.Configurations;
 
 namespace Garvavia.EmailService.Manager

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Windows;
 using DeviceEntry = Garvavia.EmailService.Manager.DeviceEntry;
 
 namespace Garvavia.EmailService.Manager
@@ -493,7 +492,7 @@ namespace Garvavia.EmailService.Manager
 			{
 			string result = string.Empty;
             OnProgressChange("Searching for plugins...", 0, 0);
-            List<string> paths = PluginSystem.FindPluginPaths(parentDirectoryOfPlugins, ref result);
+            List<string> paths = PluginSystem.FindPluginPaths(parentDirectoryOfPlugins, out result);
             // With no paths, the error text is replaced outright and loading completes at once.
             // The progress shows 1 of 1.
             if (paths.Count == 0)

@@ -52,7 +52,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
                     // there breaks this lookup silently, returning null.
                     protocolItem.Group = MachineProtocolsListView.Groups["LocalOnlyProtocolsListViewGroup"];
                     break;
-                case ProtocolStyle.LocalOrRemote:
+                case ProtocolStyle.RemoteOrLocal:
                     protocolItem.Group = MachineProtocolsListView.Groups["RemoteOrLocalProtocolsListViewGroup"];
                     break;
                 case ProtocolStyle.Secure:

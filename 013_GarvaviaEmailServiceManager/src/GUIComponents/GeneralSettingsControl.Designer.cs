@@ -157,6 +157,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             this.ServiceSettingsControl.Size = new System.Drawing.Size(339, 403);
             this.ServiceSettingsControl.StartUpMode = Garvavia.ComponentServices.ServiceStartUpMode.Manual;
             this.ServiceSettingsControl.TabIndex = 0;
+            this.ServiceSettingsControl.Load += new System.EventHandler(this.ServiceSettingsControl_Load);
             // 
             // ServiceLogTabPage
             // 

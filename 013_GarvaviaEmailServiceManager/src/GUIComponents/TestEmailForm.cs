@@ -161,7 +161,8 @@ namespace Garvavia.EmailService.Manager.GUIComponents
                         EnableSsl = m_EmailServerDetails.SSLEnabled,
                         UseDefaultCredentials = m_EmailServerDetails.DefaultCredentials,
                         DeliveryMethod = deliveryMethodValue,
-                        Credentials = networkCredentials
+                        Credentials = networkCredentials,
+                        PickupDirectoryLocation = m_EmailServerDetails.DeliveryDirectory
                     };
                 }
                 else
@@ -172,7 +173,8 @@ namespace Garvavia.EmailService.Manager.GUIComponents
                         Port = (int)m_EmailServerDetails.Port,
                         EnableSsl = m_EmailServerDetails.SSLEnabled,
                         UseDefaultCredentials = m_EmailServerDetails.DefaultCredentials,
-                        DeliveryMethod = deliveryMethodValue
+                        DeliveryMethod = deliveryMethodValue,
+                        PickupDirectoryLocation = m_EmailServerDetails.DeliveryDirectory
                     };
                 }
 

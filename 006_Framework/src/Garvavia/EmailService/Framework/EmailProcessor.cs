@@ -182,6 +182,7 @@ namespace Garvavia.EmailService.Framework
                                 To = messageToSend.Item1.To.ToString(),
                                 From = messageToSend.Item1.From.ToString(),
                                 Subject = messageToSend.Item1.Subject,
+                                Body = messageToSend.Item1.Body,
                                 BCC = messageToSend.Item1.Bcc.ToString(),
                                 CC = messageToSend.Item1.CC.ToString()
                             };
@@ -189,7 +190,8 @@ namespace Garvavia.EmailService.Framework
                             OnEmailSent(new EmailMessageEventArgs(outGoingMessageInfo, messageToSend.Item2));
                         }
                     }
-                    catch (Exception e)
+                    // The abort from Stop goes on to the outer handler, so stopping reports no error.
+                    catch (Exception e) when (!(e is ThreadAbortException))
                     {
                         string outMessageString =
                             $"Email Service Error, exception message was {e.Message}\r\n" +

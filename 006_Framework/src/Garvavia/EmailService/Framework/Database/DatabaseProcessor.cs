@@ -32,6 +32,13 @@ namespace Garvavia.EmailService.Framework.Database {
 			m_Queries.Start();
 		}
 
+		/// <summary>
+		/// Ends the query thread; queries still queued are not run.
+		/// </summary>
+		public void Stop() {
+			m_Queries.Stop();
+		}
+
 		public void EnqueueQuery(uint machineID, int queryID, string query) {
 			m_Queries.QueueItemToProcess(Tuple.Create(machineID, queryID, query));
 		}

@@ -136,6 +136,7 @@ namespace Garvavia.Tests {
 				Choose(manager, "Press1");
 				Assert.Equal("Press1", Find<TextBox>(manager, "MachineNameTextBox").Text);
 				Assert.Equal("select max(id) from alarms", Find<TextBox>(manager, "TriggerQueryTextBox").Text);
+				Assert.True(Find<Control>(manager, "PluginDynamicPanel").Height * 2 > Find<TabPage>(manager, "ConfigurationTabPage").Height, "the plug-in's settings are squashed");
 				Assert.Same(Find<TabPage>(manager, "DeviceTabPage"), Find<TabControl>(manager, "PagesDynamicPanel").SelectedTab);
 			});
 		}

@@ -76,6 +76,7 @@ namespace Garvavia.Examples
 
 			queue.Constraint = null;
 			PrintingConsumer consumer = new PrintingConsumer(queue);
+			consumer.SetupAndStartThreads();
 			consumer.Consumed.WaitOne(5000);
 			consumer.ShutDownThreads();
 

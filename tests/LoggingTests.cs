@@ -74,6 +74,14 @@ namespace Garvavia.Tests {
 		}
 
 		[Fact]
+		public void NamedPipeLog_DropsTheEntryWhenNoServerListens() {
+			ISubLog log = new NamedPipeLog("garvavia-tests-" + Guid.NewGuid().ToString("N"));
+			var writer = new System.Threading.Thread(() => log.WriteEntry("lost")) { IsBackground = true };
+			writer.Start();
+			Assert.True(writer.Join(10000), "the write waited for a server that never came");
+		}
+
+		[Fact]
 		public void LogSystem_RegisteringANameAgainReplacesTheSink() {
 			var system = new LogSystem();
 			ISubLog first = new StringLog(), second = new StringLog();

@@ -23,6 +23,16 @@ namespace Garvavia.Tests {
 			public override void ConsumeItem(Job item) { Consumed.Add(item.Name); }
 		}
 
+		/// <summary>Sets up its prefix in its constructor body, after the base constructor.</summary>
+		class PrefixConsumer : JobConsumer {
+			readonly string m_Prefix;
+			public PrefixConsumer(IConsumerProducerQueue<Job> queue) : base(queue) { Thread.Sleep(200); m_Prefix = "done "; }
+			public override void ConsumeItem(Job item) {
+				if (item.Name == "bad") throw new InvalidOperationException("broken");
+				Consumed.Add(m_Prefix + item.Name);
+			}
+		}
+
 		class BlockingQueue {
 			readonly System.Collections.Concurrent.BlockingCollection<string> m_Items = new System.Collections.Concurrent.BlockingCollection<string>();
 			public void Add(string s) { m_Items.Add(s); }
@@ -69,6 +79,7 @@ namespace Garvavia.Tests {
 		public void ConstraintBasedQueue_ConsumerTakesOnlyMatchingItemsUntilConstraintCleared() {
 			var queue = new JobQueue(j => j.Ready);
 			var consumer = new JobConsumer(queue);
+			consumer.SetupAndStartThreads();
 			try {
 				queue.EnqueueItem(new Job { Name = "waiting" });
 				queue.EnqueueItem(new Job { Name = "ready", Ready = true });
@@ -95,9 +106,23 @@ namespace Garvavia.Tests {
 		}
 
 		[Fact]
+		public void Consumer_ConsumesOnlyOnceConstructedAndCarriesOnAfterAFailedItem() {
+			var queue = new JobQueue(null);
+			queue.EnqueueItem(new Job { Name = "bad" });
+			queue.EnqueueItem(new Job { Name = "queued first" });
+			var consumer = new PrefixConsumer(queue);
+			consumer.SetupAndStartThreads();
+			try {
+				Assert.Equal("done queued first", consumer.Consumed.Take());
+			}
+			finally { consumer.ShutDownThreads(); }
+		}
+
+		[Fact]
 		public void Consumer_WaitTillAllThreadsSleepingReturnsOnceWorkerBlocksOnEmptyQueue() {
 			var queue = new JobQueue(null);
 			var consumer = new JobConsumer(queue);
+			consumer.SetupAndStartThreads();
 			try {
 				queue.EnqueueItem(new Job { Name = "one" });
 				Assert.Equal("one", consumer.Consumed.Take());

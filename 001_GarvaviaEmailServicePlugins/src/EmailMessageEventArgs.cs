@@ -10,8 +10,8 @@ namespace Garvavia.EmailService.Plugins {
 		public uint DeviceID { get; set; }
 
 		/// <summary>
-		/// Message is kept as given; ToString formats it through the resource string along with
-		/// DeviceID.
+		/// Message is kept as given; ToString formats its subject through the resource string along
+		/// with DeviceID.
 		/// </summary>
 		public EmailMessageEventArgs(Configurations.IEmail message, uint deviceID) {
             Message = message;
@@ -21,7 +21,7 @@ namespace Garvavia.EmailService.Plugins {
 		public override string ToString() {
 			// DeviceID uses invariant culture so the text does not vary by locale.
 			return string.Format(Resources.GarvaviaMessageToString, 
-			                     Message, 
+			                     Message?.Subject, 
 			                     DeviceID.ToString(CultureInfo.InvariantCulture));
 		}
 	}

@@ -20,7 +20,8 @@ namespace Garvavia.EmailService.Plugins {
 				else
 					host = new(address);
 
-				port = (uint)host.Port;
+				// Only a port written in the address counts; a scheme's own default port does not.
+				port = address.IndexOf(host.Host + ":" + host.Port, StringComparison.OrdinalIgnoreCase) >= 0 ? (uint)host.Port : defaultPort;
 			} catch {
 				port = defaultPort;
 			}

@@ -42,8 +42,8 @@ namespace Garvavia.Threading
 		protected ConstraintBasedQueue(LogSystem log, Predicate<T> constraintCheck)
 		{
 			m_Log = log;
-			// Guarded by locking this list itself, so RemoveEnqueuedItems swapping the field
-			// changes the lock object too.
+			// Guarded by locking this list itself; the field is never replaced, so every thread
+			// locks the same object.
 			m_ItemQueue = new List<T>();
 			m_Constraint = constraintCheck;
 			m_ItemInQueueSignaler = new ManualResetEvent(false);
@@ -194,10 +194,10 @@ namespace Garvavia.Threading
             List<T> itemsToReturn;
             lock (m_ItemQueue)
             {
-                // The old list is handed out whole and a new one takes its place, so callers own
-                // the returned items.
-                itemsToReturn = m_ItemQueue;
-                m_ItemQueue = new List<T>();
+                // The items are copied out and the list emptied, so callers own the returned items
+                // and the lock object stays the same.
+                itemsToReturn = new List<T>(m_ItemQueue);
+                m_ItemQueue.Clear();
             }
             return itemsToReturn;
         }

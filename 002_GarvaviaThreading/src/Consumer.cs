@@ -39,9 +39,8 @@ namespace Garvavia.Threading
 		{
 			m_ConsumerProducerQueue = queue;
 			m_ShutDownFlag = false;
-			// Threads start from the constructor, so a derived class's ConsumeItem can run before
-			// its own constructor has finished.
-			SetupAndStartThreads();
+			// Threads are not started here, so a derived class's ConsumeItem never runs before its
+			// own constructor has finished; the owner calls SetupAndStartThreads once it is built.
 		}
 
 		/// <summary>
@@ -118,7 +117,7 @@ namespace Garvavia.Threading
 		}
 
 		/// <summary>
-		///  sets everything in motion, this automatic and doesnt need to be called
+		///  sets everything in motion; call it once the consumer is constructed
 		/// </summary>
 		public void SetupAndStartThreads()
 		{
@@ -163,8 +162,16 @@ namespace Garvavia.Threading
 					// Listeners get a clone; the original item goes to ConsumeItem.
 					e.Item = (T) nextItem.Clone ();
 
-					OnItemRetrieved(e);
-					ConsumeItem(nextItem);
+					try
+					{
+						OnItemRetrieved(e);
+						ConsumeItem(nextItem);
+					}
+					catch (Exception exc) when (!(exc is ThreadAbortException))
+					{
+						// An item that fails to be consumed does not end the worker or the process;
+						// the worker goes on with the next item.
+					}
 				}
 			}
 			catch (ThreadAbortException)

@@ -127,9 +127,19 @@ namespace Garvavia.Threading
 							// Read a line from the pipe
 							message = reader.ReadLine();
 
-							// Attempt to process the message
+							// Attempt to process the message; a handler's error is traced and the
+							// listener goes on with the next message.
 							if (message != null)
-								OnProcessMessage(message);
+							{
+								try
+								{
+									OnProcessMessage(message);
+								}
+								catch (Exception exc) when (!(exc is ThreadAbortException))
+								{
+									Trace.TraceError("Processing pipe message failed: {0}", exc);
+								}
+							}
 						}
 						catch (IOException)
 						{
@@ -190,18 +200,24 @@ namespace Garvavia.Threading
 				if (m_Thread.IsAlive)
 					m_Thread.Abort();
 
-				if (m_InternalServerPipe != null)
+				// A short client connect wakes a WaitForConnection that may still be blocked, while
+				// the server pipe is still open; failure is ignored.
+				try
 				{
-					// Disposed after the abort so the thread no longer uses the stream.
-					m_InternalServerPipe.Dispose();
-					m_InternalServerPipe = null;
+					using (NamedPipeClientStream client = new NamedPipeClientStream (m_PipeName))
+					{
+						client.Connect(100); // time outs after 100 ms if couldnt connect.
+					}
+				}
+				catch (Exception)
+				{
 				}
 
-				// A short client connect wakes a WaitForConnection that may still be blocked;
-				// failure is ignored below.
-				using (NamedPipeClientStream client = new NamedPipeClientStream (m_PipeName))
+				if (m_InternalServerPipe != null)
 				{
-					client.Connect(100); // time outs after 100 ms if couldnt connect.
+					// Disposed after the abort and the wake-up so the thread no longer uses the stream.
+					m_InternalServerPipe.Dispose();
+					m_InternalServerPipe = null;
 				}
 			}
 			catch

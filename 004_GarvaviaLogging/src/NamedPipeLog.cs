@@ -24,9 +24,9 @@ namespace Garvavia.Logging
             {
                 using (NamedPipeClientStream client = new NamedPipeClientStream(".", this.m_PipeName, PipeDirection.Out))
                 {
-                    // Connect with no timeout blocks until a server is listening on the pipe, so a
-                    // missing server stalls the calling thread.
-                    client.Connect();
+                    // Waits at most a second for a server, so a missing one drops the entry (the
+                    // timeout is eaten below) instead of stalling the calling thread.
+                    client.Connect(1000);
                     using (StreamWriter writer = new StreamWriter(client))
                     {
                         writer.AutoFlush = true;

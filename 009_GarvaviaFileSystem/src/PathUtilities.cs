@@ -68,7 +68,7 @@ namespace Garvavia.FileSystem
             return string.Empty;
         }
         /// <summary>
-        /// Compares after dropping ":" and "\", so "C:\", "C:" and "C" all match drive "C:\".
+        /// Compares after dropping ":" and "\", ignoring case, so "C:\", "c:" and "C" all match drive "C:\".
         /// </summary>
         public static bool DriveExists(string driveLetter)
         {
@@ -78,7 +78,7 @@ namespace Garvavia.FileSystem
             foreach (var drive in System.IO.DriveInfo.GetDrives())
             {
                 var currentDrive = drive.ToString().Replace(":", "").Replace("\\", "");
-                if (driveLetter == currentDrive)
+                if (string.Equals(driveLetter, currentDrive, StringComparison.OrdinalIgnoreCase))
                 { return true; }
             }
 

@@ -103,6 +103,8 @@ namespace Garvavia.EmailService.Framework
         public void Stop()
         {
             m_QuiteFlag = true;
+            // Wakes a worker waiting on an empty queue so it sees the flag and ends.
+            m_SendingFlag.Set();
             // Gives the worker up to one second to finish, then aborts it; the worker catches
             // ThreadAbortException.
             m_Thread.Join(m_ThreeStrikeTimeoutInMilliSeconds);
@@ -189,6 +191,8 @@ namespace Garvavia.EmailService.Framework
 
                             OnEmailSent(new EmailMessageEventArgs(outGoingMessageInfo, messageToSend.Item2));
                         }
+                        // Sent or not, the message is done with, so its attachment streams are closed.
+                        messageToSend.Item1.Dispose();
                     }
                     // The abort from Stop goes on to the outer handler, so stopping reports no error.
                     catch (Exception e) when (!(e is ThreadAbortException))

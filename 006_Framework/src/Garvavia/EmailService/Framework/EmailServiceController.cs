@@ -219,6 +219,9 @@ namespace Garvavia.EmailService.Framework {
                 if (m_Emailer != null) {
                     m_Emailer.Stop();
                 }
+                if (m_DatabaseProcessor != null) {
+                    m_DatabaseProcessor.Stop();
+                }
                 if (m_LicenseHeartBeatThread != null && m_LicenseHeartBeatThread.IsAlive) {
                     //join the thread for a short period of time, abort if greater than 20 seconds
                     m_LicenseContinueFlag = false;
@@ -409,8 +412,9 @@ namespace Garvavia.EmailService.Framework {
                     m_Logging["Trace - " + config.LogPath].WriteEntry(logMsg, EventLogEntryType.Error);
                 }
                 else {
-                    // A null placeholder keeps the machine ID equal to the position in m_Machines.
-                    // Everything that walks m_Machines must therefore allow null entries.
+                    // A null placeholder keeps this machine's position in m_Machines, so later
+                    // machines stay in line with their configuration entries. Everything that walks
+                    // m_Machines must therefore allow null entries.
                     m_Machines.Add(null);
                     string logMsg = string.Format(Resources.ErrorMachineFailedToLoad, config.DeviceName);
                     m_Logging[LogSystem.EventLogKey].WriteEntry(logMsg, EventLogEntryType.Error);
@@ -425,8 +429,8 @@ namespace Garvavia.EmailService.Framework {
                 m_Logging[LogSystem.MainTextLogKey].WriteEntry(logMsg, EventLogEntryType.Error);
                 m_Logging[config.LogPath].WriteEntry(logMsg, EventLogEntryType.Error);
                 m_Logging["Trace - " + config.LogPath].WriteEntry(logMsg, EventLogEntryType.Error);
-                // An exception adds nothing to m_Machines, so every later machine moves one
-                // position down relative to its configuration index.
+                // An exception adds nothing to m_Machines here; LoadAllTerminalsFromConfiguration
+                // adds the placeholder, so later machines keep their positions.
                 return false;
             }
             return success;
@@ -534,7 +538,13 @@ namespace Garvavia.EmailService.Framework {
                         continue;
                     }
 
+                    // Every enabled machine takes one position in m_Machines, a null placeholder
+                    // when it failed to load for any reason.
+                    int loadedBefore = m_Machines.Count;
                     TerminalFromConfig(config, (uint)machineID);
+                    if (m_Machines.Count == loadedBefore) {
+                        m_Machines.Add(null);
+                    }
                 }
             }
         }
@@ -844,10 +854,17 @@ namespace Garvavia.EmailService.Framework {
         /// Database query processed.
         /// </summary>
         void m_DatabaseProcessor_QueryProcessed(object sender, QueryResultEventArgs e) {
-            // e.MachineID is used as a direct index into m_Machines. If an earlier machine is
-            // disabled, so that no entry was added for it, the index points at a different
-            // terminal.
-            m_Machines[(int)e.MachineID].EnqueueDatabaseResponse((int)e.QueryID, e.Results);
+            // e.MachineID is the configuration index. m_Machines holds one entry per enabled
+            // machine, so the position counts the enabled machines before it.
+            int position = 0;
+            lock (m_Config) {
+                for (int i = 0; i < (int)e.MachineID; i++) {
+                    if (!m_Config[i].Disabled) {
+                        position++;
+                    }
+                }
+            }
+            m_Machines[position].EnqueueDatabaseResponse((int)e.QueryID, e.Results);
         }
 
         /// <summary>
@@ -921,6 +938,7 @@ namespace Garvavia.EmailService.Framework {
             DeviceLogEventArgs deviceNotifyArgs = new DeviceLogEventArgs();
             deviceNotifyArgs.MachineID = (int)e.Item.MachineID;
             deviceNotifyArgs.Message = e.Item.MessageReceived;
+            deviceNotifyArgs.LogSeverity = e.Item.Severity;
             
             lock (m_Config) {                
                 // With the service log disabled, the failure is only raised as an event, and the
@@ -936,8 +954,7 @@ namespace Garvavia.EmailService.Framework {
 
                     string logMessage = string.Format(Resources.LogMessage, DateTime.Now.ToString(CultureInfo.InvariantCulture), e.Item.MessageReceived, machineID);
                     m_Logging[("Trace - " + e.Item.FilePath)].WriteEntry(logMessage, EventLogEntryType.Error);
-                    // deviceNotifyArgs.LogSeverity is never set above, so this compares its
-                    // default value.
+                    // Trace messages go only to the trace log, as in m_PerDeviceFileLogger_ProcessItem.
                     if (deviceNotifyArgs.LogSeverity == "Trace") {
                         return;
                     }
@@ -1032,6 +1049,12 @@ namespace Garvavia.EmailService.Framework {
             int machineID = -1;
             foreach (ITerminal terminal in m_Machines) {
                 machineID++;
+
+                // Skips disabled configuration entries, as DisconnectAllTerminals does, so
+                // machineID is the configuration index of this terminal.
+                for (; m_Config[machineID].Disabled; machineID++) {
+                    ;
+                }
                 if (terminal == null) {
                     m_Logging[LogSystem.EventLogKey].WriteEntry(Resources.ErrorMachineFailedNull, EventLogEntryType.Error);                    
                     // The pause also applies to failed machines, keeping the same 500 ms spacing
@@ -1050,8 +1073,6 @@ namespace Garvavia.EmailService.Framework {
                         m_Logging[LogSystem.MainTraceLogKey].WriteEntry(msg, EventLogEntryType.Error);
                     }
                     else {
-                        // machineID here is the position in m_Machines, so after a disabled
-                        // machine it can name the wrong configuration entry.
                         string msg = string.Format(Resources.ErrorMachineFailedToConnect, m_Config[machineID].DeviceName);
                         m_Logging[LogSystem.EventLogKey].WriteEntry(msg, EventLogEntryType.Error);
                     }

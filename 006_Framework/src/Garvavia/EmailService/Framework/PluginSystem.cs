@@ -90,8 +90,9 @@ namespace Garvavia.EmailService.Framework
                 return foundPluginPaths;
 
 
-            // These handlers are added on every call and never removed, so repeated calls add more
-            // handlers to the AppDomain.
+            // Removed before they are added, so repeated calls leave one of each in the AppDomain.
+            AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve -= CurrentDomain_ReflectionOnlyAssemblyResolve;
+            AppDomain.CurrentDomain.AssemblyResolve -= CurrentDomain_AssemblyResolve;
             AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += CurrentDomain_ReflectionOnlyAssemblyResolve;
             AppDomain.CurrentDomain.AssemblyResolve += CurrentDomain_AssemblyResolve;
             foreach (string possibleDLL in possiblePluginDLLs)
@@ -133,10 +134,10 @@ namespace Garvavia.EmailService.Framework
                 }
                 catch (ReflectionTypeLoadException e)
                 {
-                    // Every loader exception is reported for this library, and the library is
-                    // skipped.
-                    if (!e.LoaderExceptions.ToString().Contains(m_ModuleLoadFailIgnoreMessage))
-                        foreach (Exception ex in e.LoaderExceptions)
+                    // Every loader exception but the ignored one is reported for this library, and
+                    // the library is skipped.
+                    foreach (Exception ex in e.LoaderExceptions)
+                        if (!ex.Message.Contains(m_ModuleLoadFailIgnoreMessage))
                             outErrorMessage += "Failed to load '" + Path.GetFileName(possibleDLL) + "' message was: " + ex.Message + "\r\n";
                     continue;
                 }
@@ -147,21 +148,31 @@ namespace Garvavia.EmailService.Framework
                 // plugins assembly still counts.
                 foreach (Type type in types)
                     if (type.GetInterface(interfaceName) != null)
-                        // A type implementing the plugin factory marks the library as a machine DLL.
+                    {
+                        // A type implementing the plugin factory marks the library as a machine DLL,
+                        // once however many such types it holds.
                         foundPluginPaths.Add(possibleDLL);
+                        break;
+                    }
             }
             return foundPluginPaths;
         }
 
         /// <summary>
-        /// Both resolve events load dependencies by name into the reflection-only context.
+        /// A dependency the normal context did not find is one of the assemblies already loaded
+        /// for execution, such as one loaded from a plugin's folder; null when none is.
         /// </summary>
         static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
         {
-            Assembly asm = Assembly.ReflectionOnlyLoad(args.Name);
-            return asm;
+            foreach (Assembly loaded in AppDomain.CurrentDomain.GetAssemblies())
+                if (loaded.FullName == args.Name)
+                    return loaded;
+            return null;
         }
 
+        /// <summary>
+        /// Reflection-only requests load the dependency by name into the reflection-only context.
+        /// </summary>
         static Assembly CurrentDomain_ReflectionOnlyAssemblyResolve(object sender, ResolveEventArgs args)
         {
             Assembly asm = Assembly.ReflectionOnlyLoad(args.Name);

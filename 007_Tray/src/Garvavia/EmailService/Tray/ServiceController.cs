@@ -61,6 +61,9 @@ namespace Garvavia.EmailService.Tray
 			// Null check lets Stop run even if Start never created a controller.
 			if (m_Controller != null)
 				m_Controller.OnStop();
+			// The stopped engine's event log is released; Start opens a new one.
+			if (m_MainLog != null)
+				m_MainLog.Dispose();
 			m_Status = ServiceControllerStatus.Stopped;
 		}
 

@@ -1,8 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.ServiceProcess;
+using System.Threading;
 using System.Windows.Forms;
 using Garvavia.ComponentServices;
 using Garvavia.GUI.ComponentServices;
@@ -13,9 +16,10 @@ namespace Garvavia.Tests {
 		class FakeServiceController : IServiceController {
 			public bool Installed = true;
 			public int RestartCalls;
+			public ManualResetEvent StatusReached;
 			public ServiceControllerStatus Status { get; set; }
 			public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout) { }
-			public void WaitForStatus(ServiceControllerStatus desiredStatus) { }
+			public void WaitForStatus(ServiceControllerStatus desiredStatus) { StatusReached?.WaitOne(3000); }
 			public void Restart() { RestartCalls++; }
 			public void Stop() { }
 			public void Start() { }
@@ -68,6 +72,59 @@ namespace Garvavia.Tests {
 				Assert.Equal("Not installed", control.Controls.Find("ServiceStatusLabel", true)[0].Text);
 				Assert.False(control.Controls.Find("StartButton", true)[0].Enabled);
 				form.Close();
+			}
+		}
+
+		[Fact]
+		public void StatusChangingFormShowsWhileTheServiceChanges() {
+			var controller = new FakeServiceController { StatusReached = new ManualResetEvent(false) };
+			using (var form = new ServiceStatusChangingForm("Starting the service", "Mail Service", controller)) {
+				form.WaitCall = controller.Start;
+				var bar = (ProgressBar)form.Controls.Find("DummyProgressBar", true)[0];
+				form.Show();
+				var clock = Stopwatch.StartNew();
+				while (bar.Value == 0 && clock.ElapsedMilliseconds < 2000)
+					Application.DoEvents();
+				// Up, and its bar moving, until the service reaches the state.
+				Assert.True(form.Visible);
+				Assert.NotEqual(0, bar.Value);
+				controller.StatusReached.Set();
+				while (form.Visible && clock.ElapsedMilliseconds < 5000)
+					Application.DoEvents();
+				Assert.False(form.Visible);
+			}
+		}
+
+		[Fact]
+		public void EventLogViewerListsTheLogSelectedLast() {
+			string previous = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE");
+			using (var folder = new TempFolder())
+			using (var form = new Form())
+			using (var viewer = new EventLogViewer()) {
+				try {
+					Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + folder.Path);
+					EventLog.WriteEntry("Garvavia Tests One", "First source entry", EventLogEntryType.Information);
+					EventLog.WriteEntry("Garvavia Tests Two", "Second source entry", EventLogEntryType.Information);
+					form.Controls.Add(viewer);
+					var list = viewer.Controls.OfType<ListView>().Single();
+					var worker = (BackgroundWorker)typeof(EventLogViewer).GetField("EventLogBackgroundWorker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer);
+					Func<string> read = () => {
+						var clock = Stopwatch.StartNew();
+						while (clock.ElapsedMilliseconds < 500 || (worker.IsBusy && clock.ElapsedMilliseconds < 5000))
+							Application.DoEvents();
+						return list.Items.Count > 0 ? list.Items[0].Text : null;
+					};
+					// Chosen before the form shows.
+					viewer.SelectLog("Garvavia Tests One");
+					read();
+					form.Show();
+					Assert.Equal("First source entry", read());
+					viewer.SelectLog("Garvavia Tests Two");
+					Assert.Equal("Second source entry", read());
+				}
+				finally {
+					Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", previous);
+				}
 			}
 		}
 	}

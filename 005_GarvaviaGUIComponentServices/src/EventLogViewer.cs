@@ -54,6 +54,10 @@ namespace Garvavia.GUI.ComponentServices
 		/// <param name="logSource">The source of the event log</param>
 		public void SelectLog(string logName, string machineName, string logSource)
 		{
+			// The log watched so far stops raising events
+			m_WatchedEventLog.EntryWritten -= WatchedEventLog_EntryWritten;
+			m_WatchedEventLog.Dispose();
+
 			// Create an instance of EventLog
 			//
 			m_WatchedEventLog = new EventLog(logName, machineName, logSource);
@@ -62,7 +66,8 @@ namespace Garvavia.GUI.ComponentServices
 			// Specify for the eventlog to broadcast the EntryWrittenEvents
 			m_WatchedEventLog.EnableRaisingEvents = true;
 
-			// Update the contents of the event info list
+			// Update the contents of the event info list, read in full again for this log
+			m_LogReadFlag = false;
 			UpdateEventInfoListView();
 		}
 
@@ -83,9 +88,10 @@ namespace Garvavia.GUI.ComponentServices
 		{
 			// A running worker or a finished full read makes this call do nothing. This keeps
 			// RunWorkerAsync from being called while busy, which would throw. After one full read,
-			// the list is not cleared or reloaded here; new entries arrive only through
-			// EntryWritten.
-			if (!EventLogBackgroundWorker.IsBusy && !m_LogReadFlag)
+			// the list is not cleared or reloaded here until SelectLog chooses a log again; new
+			// entries arrive only through EntryWritten. Before the control is created the read
+			// waits for Load, as entries read while it is hidden would be dropped.
+			if (IsHandleCreated && !EventLogBackgroundWorker.IsBusy && !m_LogReadFlag)
 			{
 					// Clear the exisiting contents of the list and add any relevant entries
 					//

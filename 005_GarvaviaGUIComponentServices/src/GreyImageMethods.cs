@@ -1,5 +1,7 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 
 namespace Garvavia.GUI.ComponentServices
 {
@@ -34,17 +36,32 @@ namespace Garvavia.GUI.ComponentServices
 								  baseImage.Height,
 								  GraphicsUnit.Pixel,
 								  Attributes);
+				Attributes.Dispose();
 			}
 			return Result;
 		}
 
 		public static Icon CreateDisabledIcon(Icon baseIcon)
 		{
-			var image = baseIcon.ToBitmap();
-			var greyImage = CreateGreyImage(image);
-
-			return Icon.FromHandle(greyImage.GetHicon());
+			using (var image = baseIcon.ToBitmap())
+			using (var greyImage = CreateGreyImage(image))
+			{
+				// Icon.FromHandle does not own the handle, so an owning copy is returned and the
+				// handle destroyed. Elsewhere (Mono) there is no user32.dll to destroy it with.
+				var handle = greyImage.GetHicon();
+				using (var icon = Icon.FromHandle(handle))
+				{
+					var ownedIcon = (Icon)icon.Clone();
+					if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+						DestroyIcon(handle);
+					return ownedIcon;
+				}
+			}
 		}
+
+		[DllImport("user32.dll")]
+		[return: MarshalAs(UnmanagedType.Bool)]
+		private static extern bool DestroyIcon(IntPtr handle);
 
         public static Image BlackToGray(Image image)
         {

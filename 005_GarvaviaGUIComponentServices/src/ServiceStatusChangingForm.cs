@@ -10,9 +10,9 @@ namespace Garvavia.GUI.ComponentServices
         public delegate void WaitCallDelegate();
         public WaitCallDelegate WaitCall;
 
-		private readonly ServiceControllerEx m_Controller;
+		private readonly IServiceController m_Controller;
 
-		public ServiceStatusChangingForm(string message, string title, ServiceControllerEx controller)
+		public ServiceStatusChangingForm(string message, string title, IServiceController controller)
 		{
 			InitializeComponent();
 		    m_Controller = controller;
@@ -98,10 +98,13 @@ namespace Garvavia.GUI.ComponentServices
 				return;
 			}
 
-            // WaitCall is issued first, and the form closes once WaitForStatus returns.
+            // WaitCall is issued first, and the form closes once WaitForStatus returns. The wait runs
+            // off the UI thread, so the dialog shows and its bar moves meanwhile.
             ProgressDummyTimer.Start();
-            m_Controller.WaitForStatus(waitStatus.Value);
-			Close();
+			var statusWaiter = new System.ComponentModel.BackgroundWorker();
+			statusWaiter.DoWork += delegate { m_Controller.WaitForStatus(waitStatus.Value); };
+			statusWaiter.RunWorkerCompleted += delegate { Close(); };
+			statusWaiter.RunWorkerAsync();
 		}
 
 		private void ProgressDummyTimer_Tick(object sender, EventArgs e)

@@ -587,14 +587,16 @@ namespace Garvavia.GUI.Database
 
         private void SimulatePathBrowseButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-            // This starts the dialog in InitialSimulatePath, which is empty by default.
-            openFileDialog.InitialDirectory = m_InitialSimulatePath;
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            {
+                // This starts the dialog in InitialSimulatePath, which is empty by default.
+                openFileDialog.InitialDirectory = m_InitialSimulatePath;
 
-            // Setting Text raises no validation here, since the simulation box has only a KeyPress
-            // handler.
-            if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                SimulationPathTextBox.Text = openFileDialog.FileName;
+                // Setting Text raises no validation here, since the simulation box has only a KeyPress
+                // handler.
+                if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    SimulationPathTextBox.Text = openFileDialog.FileName;
+            }
         }
 
         private void Any_TextChanged(object sender, EventArgs e)
@@ -673,19 +675,21 @@ namespace Garvavia.GUI.Database
         /// </summary>
         private void AccessBrowseButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.DefaultExt = ".mdb";
-            DialogResult result = openFileDialog.ShowDialog();
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            {
+                openFileDialog.DefaultExt = ".mdb";
+                DialogResult result = openFileDialog.ShowDialog();
 
-            if (result != DialogResult.OK)
-                return;
+                if (result != DialogResult.OK)
+                    return;
 
-            AccessDatabaseTextBox.Text = openFileDialog.FileName;
+                AccessDatabaseTextBox.Text = openFileDialog.FileName;
 
-            // Only the Access test button is updated here; a cancelled dialog leaves the text and
-            // the button unchanged.
-            bool valid = !string.IsNullOrWhiteSpace(openFileDialog.FileName) && File.Exists(openFileDialog.FileName);
-            AccessTestDatabaseButton.Enabled = valid;
+                // Only the Access test button is updated here; a cancelled dialog leaves the text and
+                // the button unchanged.
+                bool valid = !string.IsNullOrWhiteSpace(openFileDialog.FileName) && File.Exists(openFileDialog.FileName);
+                AccessTestDatabaseButton.Enabled = valid;
+            }
         }
         #endregion
 
@@ -1343,6 +1347,8 @@ namespace Garvavia.GUI.Database
             AccessDatabaseTextBox.Name = "AccessDatabaseTextBox";
             AccessDatabaseTextBox.Size = new Size(258, 20);
             AccessDatabaseTextBox.TabIndex = 1;
+            AccessDatabaseTextBox.TextChanged += Any_TextChanged;
+            AccessDatabaseTextBox.KeyPress += AnyTextBox_KeyPress;
             // 
             // AccessTestDatabaseButton
             // 

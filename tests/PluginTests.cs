@@ -36,12 +36,12 @@ namespace Garvavia.Tests {
 		/// <summary>
 		/// Runs a SQL terminal until it mails or the time is up; returns the mails it sent.
 		/// </summary>
-		private static List<IEmail> Run(ScriptedDatabase database, string dataQuery, uint pollSpeed, int milliseconds, Func<List<IEmail>, bool> done) {
+		private static List<IEmail> Run(ScriptedDatabase database, string dataQuery, uint pollSpeed, int milliseconds, Func<List<IEmail>, bool> done, string body = @"First \Value1, second \Row2Column1, missing \Value9") {
 			var config = new DeviceConfiguration { DeviceName = "Press1", Protocol = "SQL" };
 			var sql = new SQLConfig(ref config) { TriggerQuery = "select state from t", DataQuery = dataQuery, PollSpeed = pollSpeed };
 			sql.Email.To = "ops@example.com";
 			sql.Email.Subject = "Alert";
-			sql.Email.Body = @"First \Value1, second \Row2Column1, missing \Value9";
+			sql.Email.Body = body;
 
 			var mails = new List<IEmail>();
 			ITerminal terminal = ((IPluginFactory)new SQLComponent.PluginFactory()).GetTerminal();
@@ -73,6 +73,13 @@ namespace Garvavia.Tests {
 			Assert.Equal("Alert", mail.Subject);
 			Assert.Equal(@"First a, second c, missing \Value9", mail.Body);
 			Assert.Equal(new[] { "select state from t", "select * from data" }, database.Queries);
+
+			// A tenth value or column is not read as the first one followed by a digit.
+			var wide = new ScriptedDatabase {
+				Answer = q => q.StartsWith("select state") ? Rows(new[] { "1" }) : Rows("a b c d e f g h i j".Split(' '))
+			};
+			mail = Assert.Single(Run(wide, "select * from data", 3600, 5000, m => m.Count > 0, @"\Value1 \Value10 \Row1Column10 \Value11"));
+			Assert.Equal(@"a j j \Value11", mail.Body);
 		}
 
 		[Fact]

@@ -3,6 +3,7 @@ using Garvavia.EmailService.Plugins.Configurations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace SQLComponent
 {
@@ -88,8 +89,10 @@ namespace SQLComponent
                     string columnID = string.Format(@"\Value{0}", columnIndex);
                     string rowcolumnID = string.Format(@"\Row{0}Column{1}", row + 1, column + 1);
 
-                    body = body.Replace(columnID, results[row][column]);
-                    body = body.Replace(rowcolumnID, results[row][column]);
+                    // A placeholder followed by a digit is a longer one (\Value1 in \Value10) and is left
+                    // for its own value.
+                    body = Regex.Replace(body, Regex.Escape(columnID) + @"(?!\d)", match => results[row][column]);
+                    body = Regex.Replace(body, Regex.Escape(rowcolumnID) + @"(?!\d)", match => results[row][column]);
                 }
             }
 

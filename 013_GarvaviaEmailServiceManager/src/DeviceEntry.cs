@@ -70,6 +70,7 @@ namespace Garvavia.EmailService.Manager
 			set
 				{
 				m_MachineSettings.Disabled = value;
+				this.OnMachineSettingsChanged();
 				}
 			}
 		/// <summary>

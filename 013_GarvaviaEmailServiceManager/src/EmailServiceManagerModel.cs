@@ -652,9 +652,8 @@ namespace Garvavia.EmailService.Manager
 				return;
                 }
 			FileLog log = new FileLog(m_Config.ServiceLogPath);
-			// Skipped when the service log is off. The entry type passed is Error even for a
-			// normal save.
-			log.WriteEntry("Settings file saved", EventLogEntryType.Error);
+			// Skipped when the service log is off.
+			log.WriteEntry("Settings file saved", EventLogEntryType.Information);
 			}
 
 		/// <summary>

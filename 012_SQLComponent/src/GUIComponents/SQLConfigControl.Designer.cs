@@ -93,7 +93,7 @@ namespace SQLComponent.GUIComponents
             TriggerQueryTextBox.ScrollBars = ScrollBars.Vertical;
             TriggerQueryTextBox.Size = new System.Drawing.Size(492, 271);
             TriggerQueryTextBox.TabIndex = 0;
-            TriggerQueryTextBox.KeyPress += AnyTextBox_KeyPress;
+            TriggerQueryTextBox.TextChanged += AnyTextBox_TextChanged;
             // 
             // DataQueryTabPage
             // 
@@ -129,7 +129,7 @@ namespace SQLComponent.GUIComponents
             DataQueryTextBox.ScrollBars = ScrollBars.Vertical;
             DataQueryTextBox.Size = new System.Drawing.Size(492, 271);
             DataQueryTextBox.TabIndex = 0;
-            DataQueryTextBox.KeyPress += AnyTextBox_KeyPress;
+            DataQueryTextBox.TextChanged += AnyTextBox_TextChanged;
             // 
             // EmailTabPage
             // 

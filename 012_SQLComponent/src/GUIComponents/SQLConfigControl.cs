@@ -121,9 +121,9 @@ namespace SQLComponent.GUIComponents
         private bool m_EventFlag = true;
 
         /// <summary>
-        /// KeyPress fires only for character keys, and each one reports a change.
+        /// Every change of the text reports a change: typing, the Delete key, cut and paste.
         /// </summary>
-        private void AnyTextBox_KeyPress(object sender, KeyPressEventArgs e)
+        private void AnyTextBox_TextChanged(object sender, EventArgs e)
         {
             OnSettingsChanged();
         }

@@ -120,6 +120,9 @@ namespace Garvavia.EmailService.Manager.GUIComponents
         {
             if (disposing && components != null)
                 components.Dispose();
+            // The list view does not dispose the image list that the load made.
+            if (disposing && MachineProtocolsListView.LargeImageList != null)
+                MachineProtocolsListView.LargeImageList.Dispose();
             base.Dispose(disposing);
         }
 

@@ -107,8 +107,10 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 
 		private void MachineNameTextBox_TextChanged(object sender, EventArgs e)
 		{
-			// This checks the model's current selection, not m_MachineConfiguration. It relies on
-			// the binding having already pushed the typed name into that device.
+			// This checks the model's current selection, not m_MachineConfiguration. This handler
+			// runs before the binding's, so the typed name is pushed into that device first.
+			this.MachineNameTextBox.DataBindings["Text"]?.WriteValue();
+			this.OnSettingsChanged();
 			bool nameValid = m_Model.NameIsValid(m_Model.CurrentDeviceSelection);
 			if (nameValid)
 				this.MachineNameTextBox.BackColor = Color.White;
@@ -277,6 +279,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 				UIconfig.TestEmail -= machineProtocolControl_TestEmail;
 				UIconfig.SettingsChanged -= this.MachineInformationControl_SettingsChanged;
 				
+				var eventsFire = m_EventsFire;
 				m_EventsFire = false;
 				// Events are muted while the plugin loads the device settings, so its own change
 				// notifications are not passed on as user edits. SettingsChanged is attached only
@@ -303,7 +306,8 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 						"Test settings of this Machine");
 				}
 
-				m_EventsFire = true;
+				// Bind keeps its own events muted until it ends.
+				m_EventsFire = eventsFire;
 				UIconfig.SettingsChanged += this.MachineInformationControl_SettingsChanged;
 				UIconfig.TestEmail += machineProtocolControl_TestEmail;
 			}
@@ -318,6 +322,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 			var testform = new TestEmailForm(m_MachineConfiguration.DeviceSettings,
 				this.m_Model.EmailServerDetails );
 			testform.ShowDialog();
+			testform.Dispose();
 		}
 
 		/// <summary>
@@ -360,6 +365,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 				,logPath, tracePath);
 
 			statusform.ShowDialog();
+			statusform.Dispose();
 		}
 
 		private void AnyCheckBox_CheckedChanged(object sender, EventArgs e)

@@ -359,7 +359,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             this.HostTextBox.Name = "HostTextBox";
             this.HostTextBox.Size = new System.Drawing.Size(456, 20);
             this.HostTextBox.TabIndex = 8;
-            this.HostTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.AnyControl_KeyPress);
+            this.HostTextBox.TextChanged += new System.EventHandler(this.DatabaseControl_SettingsChanged);
             // 
             // SMTPPortLabel
             // 
@@ -454,7 +454,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             this.EmailFromTextBox.Name = "EmailFromTextBox";
             this.EmailFromTextBox.Size = new System.Drawing.Size(456, 20);
             this.EmailFromTextBox.TabIndex = 1;
-            this.EmailFromTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.AnyControl_KeyPress);
+            this.EmailFromTextBox.TextChanged += new System.EventHandler(this.DatabaseControl_SettingsChanged);
             // 
             // PasswordLabel
             // 

@@ -228,8 +228,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
         }
 
         /// <summary>
-        /// Keystrokes in text boxes that have no TextChanged handler, such as host and sender, mark
-        /// the settings as changed.
+        /// Keystrokes in the SMTP port and delivery folder boxes mark the settings as changed.
         /// </summary>
         private void AnyControl_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -243,6 +242,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 
             if (result == DialogResult.OK)
                 m_Model.EmailServerDetails.DeliveryDirectory  = dialog.SelectedPath;
+            dialog.Dispose();
         }
     }
 }

@@ -81,6 +81,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             var g = m_Parent.CreateGraphics();
             var nameSize = g.MeasureString(text, m_ListViewItemsFont);
             var spaceSize = g.MeasureString(" ", m_ListViewItemsFont);
+            g.Dispose();
 
             var numSpaces = (int)((width - nameSize.Width - m_Height) / spaceSize.Width);
             var paddingString = string.Empty;
@@ -308,7 +309,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             var textSize = e.Graphics.MeasureString(textToDisplay, e.Item.Font);
             // The text is drawn 10 pixels above the vertical centre of the item, so the highlight
             // uses the same offset to sit behind it.
-            e.Graphics.FillRectangle(new SolidBrush(Color.LightBlue), (float)(e.Bounds.X + itemImage.Width + 2), (float)(e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10), textSize.Width, textSize.Height);
+            e.Graphics.FillRectangle(Brushes.LightBlue, (float)(e.Bounds.X + itemImage.Width + 2), (float)(e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10), textSize.Width, textSize.Height);
 
             DrawListItem(e, textToDisplay, itemImage);
         }
@@ -316,7 +317,8 @@ namespace Garvavia.EmailService.Manager.GUIComponents
         private static void DrawListItem(DrawListViewItemEventArgs e, string textToDisplay, Image itemImage)
         {
             e.Graphics.DrawImage(itemImage, e.Item.Bounds.Left, e.Item.Bounds.Top, itemImage.Width, itemImage.Height);
-            e.Graphics.DrawString(textToDisplay, e.Item.Font, new SolidBrush(e.Item.ForeColor), (float)(e.Bounds.X + itemImage.Width), (float)(e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10));
+            using (var textBrush = new SolidBrush(e.Item.ForeColor))
+                e.Graphics.DrawString(textToDisplay, e.Item.Font, textBrush, (float)(e.Bounds.X + itemImage.Width), (float)(e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10));
         }
     }
 }

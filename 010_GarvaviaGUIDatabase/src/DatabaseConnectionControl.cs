@@ -1228,9 +1228,9 @@ namespace Garvavia.GUI.Database
             // SimulationTableLayoutPanel
             // 
             SimulationTableLayoutPanel.ColumnCount = 3;
-            SimulationTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 184F));
-            SimulationTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 280F));
-            SimulationTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 204F));
+            SimulationTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 105F));
+            SimulationTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
+            SimulationTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 124F));
             SimulationTableLayoutPanel.Controls.Add(SimulationPathLabel, 0, 0);
             SimulationTableLayoutPanel.Controls.Add(SimulationPathTextBox, 1, 0);
             SimulationTableLayoutPanel.Controls.Add(SimulatePathBrowseButton, 2, 0);
@@ -1289,8 +1289,8 @@ namespace Garvavia.GUI.Database
             // AccessTableLayoutPanel
             // 
             AccessTableLayoutPanel.ColumnCount = 4;
-            AccessTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 200F));
-            AccessTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 189F));
+            AccessTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 105F));
+            AccessTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 115F));
             AccessTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             AccessTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 131F));
             AccessTableLayoutPanel.Controls.Add(AccessTestConnectLabel, 0, 6);

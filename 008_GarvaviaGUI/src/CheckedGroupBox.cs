@@ -18,7 +18,7 @@ namespace Garvavia.GUI
 		private void GroupBoxCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			// Enabled follows the check state. Every child of the group box is disabled together
-			// with it.
+			// with it; the check box sits on this control above the group box, so it stays enabled.
 			InternalGroupBox.Enabled = GroupBoxCheckBox.Checked;
 		}
 
@@ -49,7 +49,7 @@ namespace Garvavia.GUI
 			// 
 			// InternalGroupBox
 			// 
-			this.InternalGroupBox.Controls.Add(this.GroupBoxCheckBox);
+			this.Controls.Add(this.GroupBoxCheckBox);
 			this.InternalGroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.InternalGroupBox.Location = new System.Drawing.Point(0, 0);
 			this.InternalGroupBox.Name = "InternalGroupBox";

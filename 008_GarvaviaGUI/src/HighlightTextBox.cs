@@ -281,6 +281,12 @@ namespace Garvavia.GUI
             {
                 components.Dispose();
             }
+            // Controls.Clear below takes the inner box out of the controls that base.Dispose
+            // disposes, so it is disposed here.
+            if (disposing)
+            {
+                m_InnerRichTextBox.Dispose();
+            }
             Controls.Clear();
             base.Dispose(disposing);
         }

@@ -78,7 +78,6 @@ namespace Garvavia.GUI
                 base.BackColor = value;
                 InternalLabel.BackColor = value;
                 InternalPictureBox.BackColor = value;
-                OnBackColorChanged(EventArgs.Empty);
             }
         }
 
@@ -157,12 +156,12 @@ namespace Garvavia.GUI
         }
 
         /// <summary>
-        /// Mouse coordinates are forwarded unchanged, so they are relative to the child. A label
-        /// event's X is offset by the label's Left.
+        /// The label's mouse coordinates are moved by its location, so they are relative to this
+        /// control. The picture box sits at the origin, so its coordinates are forwarded unchanged.
         /// </summary>
         private void InternalLabel_MouseUp(object sender, MouseEventArgs e)
         {
-            OnMouseUp(e);
+            OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + InternalLabel.Left, e.Y + InternalLabel.Top, e.Delta));
         }
 
         private void InternalPictureBox_MouseUp(object sender, MouseEventArgs e)

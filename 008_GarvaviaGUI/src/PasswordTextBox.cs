@@ -29,15 +29,15 @@ namespace Garvavia.GUI
         }
 
         /// <summary>
-        /// Holds the value itself. The binding below fills it from the inner box, under the default
-        /// OnValidation mode, when the box validates rather than on each keystroke.
+        /// Holds the value itself. The binding below fills it from the inner box on each keystroke,
+        /// and setting it raises TextChanged, which fills the inner box.
         /// </summary>
-        public override string Text { get; set; }
+        public override string Text { get { return base.Text; } set { base.Text = value; } }
 
         public PasswordTextBox()
         {
             InitializeComponent();
-            InternalTextBox.DataBindings.Add("Text", this, "Text");
+            InternalTextBox.DataBindings.Add("Text", this, "Text", false, DataSourceUpdateMode.OnPropertyChanged);
         }
 
         private void ViewPasswordCheckBox_CheckedChanged(object sender, EventArgs e)

@@ -84,6 +84,9 @@ namespace Garvavia.GUI
 
 		private Task m_AsyncTask;
 
+		// The text of the check in progress; an HTTP reply for any other text is dropped.
+		private string m_CheckedText;
+
 		public PingAddressBox()
 		{
 			InitializeComponent();
@@ -96,6 +99,7 @@ namespace Garvavia.GUI
 		private void URLTextBox_TextChanged(object sender, EventArgs e)
 		{
 			OnTextChanged(e);
+			m_CheckedText = null;
 			// Clear the previous result at once, so an old check mark or warning is not shown for
 			// edited text.
 			ControlMethods.InvokeOnRequired(this, () =>
@@ -338,6 +342,7 @@ namespace Garvavia.GUI
 			// Subscribers may rewrite the text before it is checked. All three tests use the same
 			// resulting string.
 			string processedText = OnDoneTyping(URLTextBox.Text);
+			m_CheckedText = processedText;
 			// This runs off the UI thread. The order is file system, then ping, then HTTP. Each
 			// stage returns on success, and a later stage's message replaces an earlier stage's
 			// warning.
@@ -638,6 +643,8 @@ namespace Garvavia.GUI
 			}
 			catch
 			{
+				// The caller shows the message of what Send throws.
+				throw;
 			}
 
 			return false;
@@ -727,6 +734,10 @@ namespace Garvavia.GUI
 
 				waitForResponseTask.ContinueWith((task) =>
 				{
+					if (address != m_CheckedText)
+					{
+						return;
+					}
 					HttpWebResponse response = null;
 					try
 					{

@@ -190,8 +190,8 @@ namespace Garvavia.GUI
 						{
 								FileInfo fileInfo = new FileInfo(path);
 
-								// Compares the whole attribute set for equality, so these branches
-								// only match when Offline or Directory is the sole attribute.
+								// Compares the whole attribute set for equality, so this branch
+								// only matches when Offline is the sole attribute.
 								if(fileInfo.Attributes == FileAttributes.Offline)
 								{
 										var fileName = Path.GetFileName(path);
@@ -199,7 +199,7 @@ namespace Garvavia.GUI
 										return;
 								}
 
-								if(fileInfo.Attributes == FileAttributes.Directory)
+								if(Directory.Exists(path))
 								{
 										SetTextBox(string.Format("'{0}' is a directory.", path));
 										return;
@@ -252,16 +252,15 @@ namespace Garvavia.GUI
 										bytesToRead = m_BytesToRead;
 								}
 
-								// A file shorter than the window is read whole as ASCII; the
-								// longer case below reads with encoding detection instead. A file
-								// exactly BytesToRead long matches neither branch and the box
-								// keeps its old text.
-								if(fileInfo.Length < bytesToRead)
+								// A file no longer than the window is read whole; the longer case
+								// below reads its last BytesToRead bytes. Both detect the encoding
+								// from a byte order mark and read UTF-8 otherwise.
+								if(fileInfo.Length <= bytesToRead)
 								{
 										using(var fileStream = new FileStream(path, FileMode.Open, FileAccess.Read,
 											 FileShare.ReadWrite))
 										{
-												using(var streamReader = new StreamReader(fileStream, Encoding.ASCII))
+												using(var streamReader = new StreamReader(fileStream, true))
 												{
 														var text1 = streamReader.ReadToEnd();
 														streamReader.Close();
@@ -314,6 +313,21 @@ namespace Garvavia.GUI
 						{
 								var fileName = Path.GetFileName(path);
 								SetTextBox(string.Format("The device reported that reading was not supported for this file '{0}'.", fileName));
+						}
+						catch(IOException exception)
+						{
+								// Forgetting the size makes the next pass read the file again,
+								// e.g. once another process has released it.
+								lock(this)
+								{
+										m_PreviousSize = 0;
+								}
+								var fileName = Path.GetFileName(path);
+								SetTextBox(string.Format("The file '{0}' could not be read: {1}", fileName, exception.Message));
+						}
+						catch(ArgumentException)
+						{
+								SetTextBox(string.Format("The path '{0}' is invalid.", path));
 						}
 				}
 

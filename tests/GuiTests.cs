@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Garvavia.Tests {
 	/// <summary>
-	/// The 008 controls on a shown form. TextFileBox has no case: it hides its caret through user32.dll
+	/// The Garvavia.GUI controls on a shown form. TextFileBox has no case: it hides its caret through user32.dll
 	/// before it writes any text, which Mono cannot call, so no text reaches its box here.
 	/// </summary>
 	public class GuiTests {

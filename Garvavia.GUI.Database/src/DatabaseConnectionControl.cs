@@ -45,14 +45,14 @@ namespace Garvavia.GUI.Database
         {
             get
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     return m_Settings.SimulationPath;
 
                 return string.Empty;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.SimulationPath = value;
             }
         }
@@ -62,11 +62,11 @@ namespace Garvavia.GUI.Database
             get
             {
                 // False when no settings are bound.
-                return (object)m_Settings != null && m_Settings.CustomConnectEnabled;
+                return m_Settings != null && m_Settings.CustomConnectEnabled;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.CustomConnectEnabled = value;
             }
         }
@@ -75,14 +75,14 @@ namespace Garvavia.GUI.Database
         {
             get
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     return m_Settings.CustomConnectString;
 
                 return string.Empty;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.CustomConnectString = value;
             }
         }
@@ -91,14 +91,14 @@ namespace Garvavia.GUI.Database
         {
             get
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     return m_Settings.Source;
 
                 return string.Empty;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.Source = value;
             }
         }
@@ -107,14 +107,14 @@ namespace Garvavia.GUI.Database
         {
             get
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     return m_Settings.Name;
 
                 return string.Empty;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.Name = value;
             }
         }
@@ -123,14 +123,14 @@ namespace Garvavia.GUI.Database
         {
             get
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     return m_Settings.UserName;
 
                 return string.Empty;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.UserName = value;
             }
         }
@@ -139,14 +139,14 @@ namespace Garvavia.GUI.Database
         {
             get
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     return m_Settings.Password;
 
                 return string.Empty;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.Password = value;
             }
         }
@@ -155,14 +155,14 @@ namespace Garvavia.GUI.Database
         {
             get
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     return m_Settings.Type;
 
                 return string.Empty;
             }
             set
             {
-                if ((object)m_Settings != null)
+                if (m_Settings != null)
                     m_Settings.Type = value;
             }
         }
@@ -385,7 +385,7 @@ namespace Garvavia.GUI.Database
             m_Settings = databaseConnectionSettings;
 
             // We don't do any bindings if we don't have a good value
-            if ((object)m_Settings == null)
+            if (m_Settings == null)
             {
                 // With null settings the flag is restored and no controls are bound; the property
                 // wrappers then return empty strings or false, and setting them does nothing.

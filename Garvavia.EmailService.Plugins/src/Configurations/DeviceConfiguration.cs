@@ -102,13 +102,10 @@ namespace Garvavia.EmailService.Plugins.Configurations {
 				// Notes are stored escaped so line breaks, '=', quotes and brackets cannot appear
 				// in the stored text.
 				var notes = GetString(StandardKeys.NotesKey, string.Empty);
-				var returnNotes = Decode(notes);
-				return returnNotes;
+				return Decode(notes);
 			}
 			set {
-				var notes = value;
-				var returnNotes = Encode(notes);
-				SetString(StandardKeys.NotesKey, returnNotes);
+				SetString(StandardKeys.NotesKey, Encode(value));
 			}
 		}
 

@@ -110,7 +110,7 @@ namespace Garvavia.EmailService.Plugins.Configurations {
 		}
 
 		/// <summary>
-		/// Flag for enabling and disabling the mahcine
+		/// Flag for enabling and disabling the machine
 		/// </summary>
 		public bool Disabled {
 			get { return GetBool(StandardKeys.DisabledKey, false); }

@@ -41,17 +41,17 @@ namespace SQLComponent.Configurations
         {
             get
             {
-                string querry = m_InternalConfig.GetString(TemplateKeys.TriggerQueryKey, string.Empty);
+                string query = m_InternalConfig.GetString(TemplateKeys.TriggerQueryKey, string.Empty);
                 // Reverses the setter's escaping by turning stored \13 and \10 back into CR and
                 // LF. For example, stored "SELECT 1\13\10FROM t" comes back as two lines.
-                querry = querry.Replace(@"\13", "\r").Replace(@"\10", "\n");
-                return querry;
+                query = query.Replace(@"\13", "\r").Replace(@"\10", "\n");
+                return query;
             }
             set
             {
                 //Escapes CR and LF characters for storage
-                string querry = value.Replace("\r", @"\13").Replace("\n", @"\10");
-                m_InternalConfig.SetString(TemplateKeys.TriggerQueryKey, querry);
+                string query = value.Replace("\r", @"\13").Replace("\n", @"\10");
+                m_InternalConfig.SetString(TemplateKeys.TriggerQueryKey, query);
             }
         }
 
@@ -59,17 +59,17 @@ namespace SQLComponent.Configurations
         {
             get 
             {
-                string querry = m_InternalConfig.GetString(TemplateKeys.DataQueryKey, string.Empty);
+                string query = m_InternalConfig.GetString(TemplateKeys.DataQueryKey, string.Empty);
                 // Same unescaping as TriggerQuery, so both getter/setter pairs must change
                 // together.
-                querry = querry.Replace(@"\13", "\r").Replace(@"\10", "\n");
-                return querry; 
+                query = query.Replace(@"\13", "\r").Replace(@"\10", "\n");
+                return query; 
             }
             set 
             { 
                 //Escapes CR and LF characters for storage
-                string querry = value.Replace("\r", @"\13").Replace("\n", @"\10");
-                m_InternalConfig.SetString(TemplateKeys.DataQueryKey, querry); 
+                string query = value.Replace("\r", @"\13").Replace("\n", @"\10");
+                m_InternalConfig.SetString(TemplateKeys.DataQueryKey, query); 
             }
         }
     }

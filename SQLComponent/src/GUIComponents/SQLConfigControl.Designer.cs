@@ -32,7 +32,7 @@ namespace SQLComponent.GUIComponents
         {
             SQLTabControl = new TabControl();
             TriggerQueryTabPage = new TabPage();
-            TestTriggerQuerryButton = new Button();
+            TestTriggerQueryButton = new Button();
             TriggerQueryTextBox = new TextBox();
             DataQueryTabPage = new TabPage();
             TestDataQueryButton = new Button();
@@ -62,7 +62,7 @@ namespace SQLComponent.GUIComponents
             // TriggerQueryTabPage
             // 
             TriggerQueryTabPage.BackColor = System.Drawing.SystemColors.Control;
-            TriggerQueryTabPage.Controls.Add(TestTriggerQuerryButton);
+            TriggerQueryTabPage.Controls.Add(TestTriggerQueryButton);
             TriggerQueryTabPage.Controls.Add(TriggerQueryTextBox);
             TriggerQueryTabPage.Location = new System.Drawing.Point(4, 22);
             TriggerQueryTabPage.Margin = new Padding(0);
@@ -71,17 +71,17 @@ namespace SQLComponent.GUIComponents
             TriggerQueryTabPage.TabIndex = 3;
             TriggerQueryTabPage.Text = "Trigger Query";
             // 
-            // TestTriggerQuerryButton
+            // TestTriggerQueryButton
             // 
-            TestTriggerQuerryButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            TestTriggerQuerryButton.Location = new System.Drawing.Point(394, 274);
-            TestTriggerQuerryButton.Name = "TestTriggerQuerryButton";
-            TestTriggerQuerryButton.Size = new System.Drawing.Size(95, 23);
-            TestTriggerQuerryButton.TabIndex = 1;
-            TestTriggerQuerryButton.Text = "Test Trigger...";
-            TestTriggerQuerryButton.UseVisualStyleBackColor = true;
-            TestTriggerQuerryButton.Visible = false;
-            TestTriggerQuerryButton.Click += TestTriggerQuerryButton_Click;
+            TestTriggerQueryButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            TestTriggerQueryButton.Location = new System.Drawing.Point(394, 274);
+            TestTriggerQueryButton.Name = "TestTriggerQueryButton";
+            TestTriggerQueryButton.Size = new System.Drawing.Size(95, 23);
+            TestTriggerQueryButton.TabIndex = 1;
+            TestTriggerQueryButton.Text = "Test Trigger...";
+            TestTriggerQueryButton.UseVisualStyleBackColor = true;
+            TestTriggerQueryButton.Visible = false;
+            TestTriggerQueryButton.Click += TestTriggerQueryButton_Click;
             // 
             // TriggerQueryTextBox
             // 
@@ -191,7 +191,7 @@ namespace SQLComponent.GUIComponents
         private System.Windows.Forms.TabPage TriggerQueryTabPage;
         private System.Windows.Forms.TextBox TriggerQueryTextBox;
         private System.Windows.Forms.TextBox DataQueryTextBox;
-        private System.Windows.Forms.Button TestTriggerQuerryButton;
+        private System.Windows.Forms.Button TestTriggerQueryButton;
         private System.Windows.Forms.Button TestDataQueryButton;
         private System.Windows.Forms.Button TestEmailButton;
     }

@@ -149,7 +149,7 @@ namespace SQLComponent.GUIComponents
             }
         }
 
-        private void TestTriggerQuerryButton_Click(object sender, EventArgs e)
+        private void TestTriggerQueryButton_Click(object sender, EventArgs e)
         {
 
         }

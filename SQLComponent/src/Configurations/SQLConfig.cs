@@ -50,8 +50,7 @@ namespace SQLComponent.Configurations
             set
             {
                 //Escapes CR and LF characters for storage
-                string query = value.Replace("\r", @"\13").Replace("\n", @"\10");
-                m_InternalConfig.SetString(TemplateKeys.TriggerQueryKey, query);
+                m_InternalConfig.SetString(TemplateKeys.TriggerQueryKey, value.Replace("\r", @"\13").Replace("\n", @"\10"));
             }
         }
 
@@ -68,8 +67,7 @@ namespace SQLComponent.Configurations
             set 
             { 
                 //Escapes CR and LF characters for storage
-                string query = value.Replace("\r", @"\13").Replace("\n", @"\10");
-                m_InternalConfig.SetString(TemplateKeys.DataQueryKey, query); 
+                m_InternalConfig.SetString(TemplateKeys.DataQueryKey, value.Replace("\r", @"\13").Replace("\n", @"\10")); 
             }
         }
     }

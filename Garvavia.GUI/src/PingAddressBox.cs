@@ -653,7 +653,7 @@ namespace Garvavia.GUI
 		{
 			ControlMethods.InvokeOnRequired(this, () =>
 			{
-				StatusPictureBox.Image = ((Image)((Image)Resources.CheckMark));
+				StatusPictureBox.Image = Resources.CheckMark;
 				StatusPictureBox.Invalidate();
 				StatusToolTip.SetToolTip(StatusPictureBox, Resources.WebSuccessMessage);
 			}, ControlMethods.InvokeOptions.Always);
@@ -662,7 +662,7 @@ namespace Garvavia.GUI
 		{
 			ControlMethods.InvokeOnRequired(this, () =>
 			{
-				StatusPictureBox.Image = ((Image)((Image)Resources.CheckMark));
+				StatusPictureBox.Image = Resources.CheckMark;
 				StatusPictureBox.Invalidate();
 				StatusToolTip.SetToolTip(StatusPictureBox, Resources.FileFoundSuccessMessage);
 			}, ControlMethods.InvokeOptions.Always);
@@ -672,7 +672,7 @@ namespace Garvavia.GUI
 		{
 			ControlMethods.InvokeOnRequired(this, () =>
 			{
-				StatusPictureBox.Image = ((Image)((Image)Resources.CheckMark));
+				StatusPictureBox.Image = Resources.CheckMark;
 				StatusPictureBox.Invalidate();
 				StatusToolTip.SetToolTip(StatusPictureBox, Resources.PingSuccessMessage);
 			}, ControlMethods.InvokeOptions.Always);
@@ -681,7 +681,7 @@ namespace Garvavia.GUI
 		{
 			ControlMethods.InvokeOnRequired(this, () =>
 			{
-				StatusPictureBox.Image = ((Image)Resources.Loading);
+				StatusPictureBox.Image = Resources.Loading;
 				StatusPictureBox.Invalidate();
 				StatusToolTip.SetToolTip(StatusPictureBox, Resources.WaitingForPingMessage);
 			}, ControlMethods.InvokeOptions.Always);
@@ -691,7 +691,7 @@ namespace Garvavia.GUI
 		{
 			ControlMethods.InvokeOnRequired(this, () =>
 			{
-				StatusPictureBox.Image = ((Image)Resources.Loading);
+				StatusPictureBox.Image = Resources.Loading;
 				StatusPictureBox.Invalidate();
 				StatusToolTip.SetToolTip(StatusPictureBox, Resources.WaitingForPingMessage);
 			}, ControlMethods.InvokeOptions.Always);
@@ -704,7 +704,7 @@ namespace Garvavia.GUI
 		{
 			ControlMethods.InvokeOnRequired(this, () =>
 			{
-				StatusPictureBox.Image = ((Image)Resources.Warning);
+				StatusPictureBox.Image = Resources.Warning;
 				StatusToolTip.SetToolTip(StatusPictureBox, message);
 			}, ControlMethods.InvokeOptions.Always);
 		}

@@ -56,7 +56,7 @@ namespace Garvavia.GUI
             // SendMessage --> Windows SendMessage
             NativeMethods.PostMessage(
                 (IntPtr)0xFFFF, // HWND_BROADCAST: send to all 
-                (int)WMMessages.WM_SHOWME, // message code that will be sent
+                WMMessages.WM_SHOWME, // message code that will be sent
                 (System.IntPtr)0, // we don't need no param as we send to all instances
                 (System.IntPtr)0 // we don't need no param as we send to all instances
                 );

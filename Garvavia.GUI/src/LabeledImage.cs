@@ -175,8 +175,7 @@ namespace Garvavia.GUI
         /// </summary>
         protected override void OnFontChanged(System.EventArgs e)
         {
-            EventHandler? fontChanged = this.FontChanged;
-            fontChanged?.Invoke(this, e);
+            this.FontChanged?.Invoke(this, e);
         }
 
         /// <summary>

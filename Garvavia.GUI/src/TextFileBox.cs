@@ -208,8 +208,7 @@ namespace Garvavia.GUI
 								if(!fileInfo.Exists)
 								{
 										var fileName = Path.GetFileName(path);
-										var message = string.Format("The file '{0}' does not exist", fileName);
-										SetTextBox(message);
+										SetTextBox(string.Format("The file '{0}' does not exist", fileName));
 										return;
 								}
 
@@ -223,8 +222,7 @@ namespace Garvavia.GUI
                                     fileInfo.LastAccessTime);
 										var lineFour = string.Format("Last Write: {0}\r\n",
                                     fileInfo.LastWriteTime);
-										var fullText = lineOne + lineTwo + lineThree + lineFour;
-										SetTextBox(fullText);
+										SetTextBox(lineOne + lineTwo + lineThree + lineFour);
 										return;
 								}
 
@@ -264,8 +262,7 @@ namespace Garvavia.GUI
 												{
 														var text1 = streamReader.ReadToEnd();
 														streamReader.Close();
-														var text2 = ReverseAndTrim(text1);
-														SetTextBox(text2);
+														SetTextBox(ReverseAndTrim(text1));
 														streamReader.Dispose();
 												}
 												fileStream.Dispose();
@@ -287,8 +284,7 @@ namespace Garvavia.GUI
 												{
 														var text1 = streamReader.ReadToEnd();
 														streamReader.Close();
-														var text2 = ReverseAndTrim(text1);
-														SetTextBox(text2);
+														SetTextBox(ReverseAndTrim(text1));
 														streamReader.Dispose();
 												}
 												fileStream.Dispose();

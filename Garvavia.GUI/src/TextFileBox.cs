@@ -260,9 +260,9 @@ namespace Garvavia.GUI
 										{
 												using(var streamReader = new StreamReader(fileStream, true))
 												{
-														var text1 = streamReader.ReadToEnd();
+														var fileText = streamReader.ReadToEnd();
 														streamReader.Close();
-														SetTextBox(ReverseAndTrim(text1));
+														SetTextBox(ReverseAndTrim(fileText));
 														streamReader.Dispose();
 												}
 												fileStream.Dispose();
@@ -282,9 +282,9 @@ namespace Garvavia.GUI
 												fileStream.Seek(fileInfo.Length - bytesToRead, SeekOrigin.Begin);
 												using(var streamReader = new StreamReader(fileStream, true))
 												{
-														var text1 = streamReader.ReadToEnd();
+														var fileText = streamReader.ReadToEnd();
 														streamReader.Close();
-														SetTextBox(ReverseAndTrim(text1));
+														SetTextBox(ReverseAndTrim(fileText));
 														streamReader.Dispose();
 												}
 												fileStream.Dispose();

@@ -208,8 +208,7 @@ namespace Garvavia.GUI
 								if(!fileInfo.Exists)
 								{
 										var fileName = Path.GetFileName(path);
-										var message = string.Format("The file '{0}' does not exist", fileName);
-										SetTextBox(message);
+										SetTextBox(string.Format("The file '{0}' does not exist", fileName));
 										return;
 								}
 
@@ -223,8 +222,7 @@ namespace Garvavia.GUI
                                     fileInfo.LastAccessTime);
 										var lineFour = string.Format("Last Write: {0}\r\n",
                                     fileInfo.LastWriteTime);
-										var fullText = lineOne + lineTwo + lineThree + lineFour;
-										SetTextBox(fullText);
+										SetTextBox(lineOne + lineTwo + lineThree + lineFour);
 										return;
 								}
 
@@ -262,10 +260,9 @@ namespace Garvavia.GUI
 										{
 												using(var streamReader = new StreamReader(fileStream, true))
 												{
-														var text1 = streamReader.ReadToEnd();
+														var fileText = streamReader.ReadToEnd();
 														streamReader.Close();
-														var text2 = ReverseAndTrim(text1);
-														SetTextBox(text2);
+														SetTextBox(ReverseAndTrim(fileText));
 														streamReader.Dispose();
 												}
 												fileStream.Dispose();
@@ -285,10 +282,9 @@ namespace Garvavia.GUI
 												fileStream.Seek(fileInfo.Length - bytesToRead, SeekOrigin.Begin);
 												using(var streamReader = new StreamReader(fileStream, true))
 												{
-														var text1 = streamReader.ReadToEnd();
+														var fileText = streamReader.ReadToEnd();
 														streamReader.Close();
-														var text2 = ReverseAndTrim(text1);
-														SetTextBox(text2);
+														SetTextBox(ReverseAndTrim(fileText));
 														streamReader.Dispose();
 												}
 												fileStream.Dispose();

@@ -29,7 +29,7 @@ namespace Garvavia.Threading
 		/// if the thread is idle then dont try to send more msg
 		/// and just shutdown the app at once
 		/// </summary>
-		private volatile bool m_QuiteFlag;
+		private volatile bool m_QuitFlag;
 
 		/// <summary>
 		/// When the process receives a message from the client,
@@ -105,7 +105,7 @@ namespace Garvavia.Threading
 							string message;
 
 							// Quiting Trying to connect to the pipe, just return
-							if (m_QuiteFlag)
+							if (m_QuitFlag)
 								return;
 
 							// WaitForConnection blocks until a client connects; the quit flag is
@@ -114,14 +114,14 @@ namespace Garvavia.Threading
 								m_InternalServerPipe.WaitForConnection();
 
 							// Quiting Trying to connect to the pipe, just return
-							if (m_QuiteFlag)
+							if (m_QuitFlag)
 								return;
 
 							if (!m_InternalServerPipe.IsConnected)
 								continue;
 
 							// Quiting Trying to connect to the pipe, just return
-							if (m_QuiteFlag)
+							if (m_QuitFlag)
 								return;
 
 							// Read a line from the pipe
@@ -144,7 +144,7 @@ namespace Garvavia.Threading
 						catch (IOException)
 						{
 							// Quiting Trying to connect to the pipe, just return
-							if (m_QuiteFlag)
+							if (m_QuitFlag)
 								return;
 
 							// After an IO error the pipe is disconnected so the next pass waits
@@ -154,16 +154,16 @@ namespace Garvavia.Threading
 						catch (Exception)
 						{
 							// Any other error stops the listener for good.
-							m_QuiteFlag = true;
+							m_QuitFlag = true;
 							return;
 						}
 					}
-					while (!m_QuiteFlag);
+					while (!m_QuitFlag);
 				}
 			}
 			catch (ThreadAbortException)
 			{
-				m_QuiteFlag = true;
+				m_QuitFlag = true;
 			}
 		}
 
@@ -189,7 +189,7 @@ namespace Garvavia.Threading
 		{
 			try
 			{
-				m_QuiteFlag = true;
+				m_QuitFlag = true;
 
 				if (m_Thread == null || !m_Thread.IsAlive)
 					return;

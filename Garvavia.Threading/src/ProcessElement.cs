@@ -32,7 +32,7 @@ namespace Garvavia.Threading
 		public event EventHandler Init;
         private readonly Thread m_Thread;
 
-        private volatile bool m_QuiteFlag;
+        private volatile bool m_QuitFlag;
 
         private volatile bool m_WaitingForProccessing;
 
@@ -159,7 +159,7 @@ namespace Garvavia.Threading
                 catch (ThreadAbortException)
                 {
                     //when this ocours stop processing
-                    m_QuiteFlag = true;
+                    m_QuitFlag = true;
                 }
                 catch (Exception Ex)
                 {
@@ -169,7 +169,7 @@ namespace Garvavia.Threading
                 }
             }
 
-            while (!m_QuiteFlag);
+            while (!m_QuitFlag);
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace Garvavia.Threading
 
             // The worker blocked in WaitOne never sees this flag, so Join usually times out after
             // a second.
-            m_QuiteFlag = true;
+            m_QuitFlag = true;
 
             // wait up to a second for the thread to die smoothly
             if (m_Thread != null &&

@@ -28,7 +28,7 @@ namespace Garvavia.Threading
 		public event EventHandler<ThreadingEventArgs<T>> ProcessItem;
         private readonly Thread m_Thread;
 
-        private volatile bool m_QuiteFlag;
+        private volatile bool m_QuitFlag;
 
         private volatile bool m_WaitingForProccessing;
 
@@ -126,7 +126,7 @@ namespace Garvavia.Threading
 
 						// Stop sets the event after the flag, which lets the worker leave here
 						// without taking more items.
-						if (m_QuiteFlag) 
+						if (m_QuitFlag) 
 							break;
 					}
 
@@ -141,7 +141,7 @@ namespace Garvavia.Threading
 				catch(ThreadAbortException)
 				{
 					//when this ocours stop processing
-					m_QuiteFlag = true;
+					m_QuitFlag = true;
 				}
 				catch(Exception Ex)
 				{
@@ -151,7 +151,7 @@ namespace Garvavia.Threading
 				}
 			}
 				
-			while (!m_QuiteFlag);
+			while (!m_QuitFlag);
 		}
 
 		/// <summary>
@@ -213,7 +213,7 @@ namespace Garvavia.Threading
 		/// </summary>		
 		public void Stop()
 		{
-			m_QuiteFlag = true;
+			m_QuitFlag = true;
 
 			// Wakes a worker blocked in WaitOne so it can see the flag and leave.
 			m_ProcessingFlag.Set();

@@ -34,7 +34,7 @@ namespace Garvavia.Threading
 
         private volatile bool m_QuitFlag;
 
-        private volatile bool m_WaitingForProccessing;
+        private volatile bool m_WaitingForProcessing;
 
         public ProcessElement() : this("Process Item")
 		{
@@ -71,7 +71,7 @@ namespace Garvavia.Threading
         /// </summary>
         public bool WaitingForMessage
         {
-            get { return m_WaitingForProccessing; }
+            get { return m_WaitingForProcessing; }
         }
 
         /// <summary>
@@ -141,9 +141,9 @@ namespace Garvavia.Threading
                     // are picked up without waiting.
                     if (itemToprocess == null)
                     {
-                        m_WaitingForProccessing = true;
+                        m_WaitingForProcessing = true;
                         m_ProcessingFlag.WaitOne();
-                        m_WaitingForProccessing = false;
+                        m_WaitingForProcessing = false;
                     }
 
                     // Takes a clone and clears the slot, so the caller may keep changing its own
@@ -241,7 +241,7 @@ namespace Garvavia.Threading
 		public void SleepTillAllMessagesDequeued()
 		{
 			// Busy spin with no sleep; it returns once the worker is blocked waiting.
-			while (!m_WaitingForProccessing)
+			while (!m_WaitingForProcessing)
 				continue;
 		}
         #endregion

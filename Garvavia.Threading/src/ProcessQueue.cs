@@ -30,7 +30,7 @@ namespace Garvavia.Threading
 
         private volatile bool m_QuitFlag;
 
-        private volatile bool m_WaitingForProccessing;
+        private volatile bool m_WaitingForProcessing;
 
         public ProcessQueue() : this("Process Queue")
 		{
@@ -62,7 +62,7 @@ namespace Garvavia.Threading
 		/// </summary>
 		public bool WaitingForMessage
 		{
-			get { return m_WaitingForProccessing; }
+			get { return m_WaitingForProcessing; }
 		}
 
 		/// <summary>
@@ -120,9 +120,9 @@ namespace Garvavia.Threading
 
 					if (itemsInQueue == 0)
 					{
-						m_WaitingForProccessing = true;
+						m_WaitingForProcessing = true;
 						m_ProcessingFlag.WaitOne();
-						m_WaitingForProccessing = false;
+						m_WaitingForProcessing = false;
 
 						// Stop sets the event after the flag, which lets the worker leave here
 						// without taking more items.
@@ -228,7 +228,7 @@ namespace Garvavia.Threading
 
 		public void SleepTillAllMessagesDequeued()
 		{
-			while (!m_WaitingForProccessing)
+			while (!m_WaitingForProcessing)
 				continue;
 		}
 		#endregion

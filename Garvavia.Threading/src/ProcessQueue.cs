@@ -165,9 +165,7 @@ namespace Garvavia.Threading
 				if (m_ItemsToProcess.Count == 0)
 					return default;
 
-				T item = m_ItemsToProcess.Dequeue();
-
-				return item;
+				return m_ItemsToProcess.Dequeue();
 			}
 		}
 

@@ -49,11 +49,11 @@ namespace Garvavia.Threading
         /// <summary>
 		/// This is where the item is stored
 		/// </summary>
-		private object m_ItemsToProcessLock = new object();
+		private object m_ItemToProcessLock = new object();
 		/// <summary>
 		/// Holds one item only; a newer QueueItemToProcess overwrites any item not yet taken.
 		/// </summary>
-		private T m_ItemsToProcess = default;
+		private T m_ItemToProcess = default;
 
 		public ProcessElement(string threadName)
 		{
@@ -179,12 +179,12 @@ namespace Garvavia.Threading
         private T GetItemFromQueue()
         {
             T item = default;
-            lock (m_ItemsToProcessLock)
+            lock (m_ItemToProcessLock)
             {
-                if (m_ItemsToProcess != null)
-                    item = (T)m_ItemsToProcess.Clone();
+                if (m_ItemToProcess != null)
+                    item = (T)m_ItemToProcess.Clone();
 
-                m_ItemsToProcess = default;
+                m_ItemToProcess = default;
             }
             return item;
         }
@@ -196,9 +196,9 @@ namespace Garvavia.Threading
         /// <param name="item">the item to be added</param>
         public void QueueItemToProcess(T item)
         {
-            lock (m_ItemsToProcessLock)
+            lock (m_ItemToProcessLock)
             {
-                m_ItemsToProcess = item;
+                m_ItemToProcess = item;
             }
             // Auto reset: several sets before the worker wakes lead to a single pass over the
             // latest item.

@@ -14,8 +14,7 @@ namespace Garvavia.Logging
             DateTime now = DateTime.Now;
             // Trim throws on a null message, which FileLog's retry loop absorbs, so such an entry
             // is lost.
-            string entry = string.Format(m_EntryTemplate, now.ToShortDateString(), now.ToLongTimeString(), message.Trim());
-            return entry;
+            return string.Format(m_EntryTemplate, now.ToShortDateString(), now.ToLongTimeString(), message.Trim());
         } 
     }
     

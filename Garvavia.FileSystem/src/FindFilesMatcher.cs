@@ -9,7 +9,7 @@ namespace Garvavia.FileSystem
     public static class FindFilesMatcher
     {
         static readonly Regex HasQuestionMarkRegEx = new Regex("\\?", RegexOptions.Compiled);
-        static readonly Regex IlegalCharactersRegex = new Regex("[\\/:<>|\"]", RegexOptions.Compiled);
+        static readonly Regex IllegalCharactersRegex = new Regex("[\\/:<>|\"]", RegexOptions.Compiled);
         /// <summary>
         /// Group 1 captures the text after the last dot, e.g. "log" for "*.log".
         /// </summary>
@@ -23,7 +23,7 @@ namespace Garvavia.FileSystem
 
         public static bool ContainsIllegalCharacter(string pattern)
         {
-            if (IlegalCharactersRegex.IsMatch(pattern))
+            if (IllegalCharactersRegex.IsMatch(pattern))
             { return true; }
             return false;
         }

@@ -13,7 +13,7 @@ namespace Garvavia.FileSystem
         /// <summary>
         /// Group 1 captures the text after the last dot, e.g. "log" for "*.log".
         /// </summary>
-        static readonly Regex CatchExtentionRegex = new Regex(@"^\s*.+\.([^\.]+)\s*$", RegexOptions.Compiled);
+        static readonly Regex CatchExtensionRegex = new Regex(@"^\s*.+\.([^\.]+)\s*$", RegexOptions.Compiled);
         static string NonDotCharacters = @"[^.]*";
         /// <summary>
         /// Shared across calls and never cleared; Dictionary is not thread-safe, so concurrent
@@ -57,15 +57,15 @@ namespace Garvavia.FileSystem
 
                 // Mirrors the Windows rule that a three-letter extension also matches longer ones:
                 // "*.txt" accepts "a.txtx", but "*.ab" or "*.t?t" must end exactly.
-                bool hasFileExtention = CatchExtentionRegex.IsMatch(currentPattern);
+                bool hasFileExtension = CatchExtensionRegex.IsMatch(currentPattern);
                 bool containsNonDots = false;
                 if (HasQuestionMarkRegEx.IsMatch(currentPattern))
                 {
                     containsNonDots = true;
                 }
-                else if (hasFileExtention)
+                else if (hasFileExtension)
                 {
-                    containsNonDots = CatchExtentionRegex.Match(currentPattern).Groups[1].Length != 3;
+                    containsNonDots = CatchExtensionRegex.Match(currentPattern).Groups[1].Length != 3;
                 }
 
                 var newRegex = Regex.Escape(currentPattern);
@@ -76,7 +76,7 @@ namespace Garvavia.FileSystem
 
                 if (!containsNonDots)
                 {
-                    if (hasFileExtention)
+                    if (hasFileExtension)
                     {
                         // Allows extra non-dot characters after a three-letter extension, giving
                         // "^.*\.txt[^.]*$".

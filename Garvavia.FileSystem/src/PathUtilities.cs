@@ -59,9 +59,8 @@ namespace Garvavia.FileSystem
                         }
                     }
                     // The suggestion gives the full path of the closest file.
-                    String suggestion = string.Format("The selected path was '{0}' but we were unable to find the file '{1}' in that directory. Did you mean '{2}'?",
+                    return string.Format("The selected path was '{0}' but we were unable to find the file '{1}' in that directory. Did you mean '{2}'?",
                         path, file, fileWithMinDistance);
-                    return suggestion;
                 }
             }
 

@@ -32,9 +32,9 @@ namespace Garvavia.Threading
 		public event EventHandler Init;
         private readonly Thread m_Thread;
 
-        private volatile bool m_QuiteFlag;
+        private volatile bool m_QuitFlag;
 
-        private volatile bool m_WaitingForProccessing;
+        private volatile bool m_WaitingForProcessing;
 
         public ProcessElement() : this("Process Item")
 		{
@@ -49,11 +49,11 @@ namespace Garvavia.Threading
         /// <summary>
 		/// This is where the item is stored
 		/// </summary>
-		private object m_ItemsToProcessLock = new object();
+		private object m_ItemToProcessLock = new object();
 		/// <summary>
 		/// Holds one item only; a newer QueueItemToProcess overwrites any item not yet taken.
 		/// </summary>
-		private T m_ItemsToProcess = default;
+		private T m_ItemToProcess = default;
 
 		public ProcessElement(string threadName)
 		{
@@ -71,7 +71,7 @@ namespace Garvavia.Threading
         /// </summary>
         public bool WaitingForMessage
         {
-            get { return m_WaitingForProccessing; }
+            get { return m_WaitingForProcessing; }
         }
 
         /// <summary>
@@ -141,9 +141,9 @@ namespace Garvavia.Threading
                     // are picked up without waiting.
                     if (itemToprocess == null)
                     {
-                        m_WaitingForProccessing = true;
+                        m_WaitingForProcessing = true;
                         m_ProcessingFlag.WaitOne();
-                        m_WaitingForProccessing = false;
+                        m_WaitingForProcessing = false;
                     }
 
                     // Takes a clone and clears the slot, so the caller may keep changing its own
@@ -159,7 +159,7 @@ namespace Garvavia.Threading
                 catch (ThreadAbortException)
                 {
                     //when this ocours stop processing
-                    m_QuiteFlag = true;
+                    m_QuitFlag = true;
                 }
                 catch (Exception Ex)
                 {
@@ -169,7 +169,7 @@ namespace Garvavia.Threading
                 }
             }
 
-            while (!m_QuiteFlag);
+            while (!m_QuitFlag);
         }
 
         /// <summary>
@@ -179,12 +179,12 @@ namespace Garvavia.Threading
         private T GetItemFromQueue()
         {
             T item = default;
-            lock (m_ItemsToProcessLock)
+            lock (m_ItemToProcessLock)
             {
-                if (m_ItemsToProcess != null)
-                    item = (T)m_ItemsToProcess.Clone();
+                if (m_ItemToProcess != null)
+                    item = (T)m_ItemToProcess.Clone();
 
-                m_ItemsToProcess = default;
+                m_ItemToProcess = default;
             }
             return item;
         }
@@ -196,9 +196,9 @@ namespace Garvavia.Threading
         /// <param name="item">the item to be added</param>
         public void QueueItemToProcess(T item)
         {
-            lock (m_ItemsToProcessLock)
+            lock (m_ItemToProcessLock)
             {
-                m_ItemsToProcess = item;
+                m_ItemToProcess = item;
             }
             // Auto reset: several sets before the worker wakes lead to a single pass over the
             // latest item.
@@ -226,7 +226,7 @@ namespace Garvavia.Threading
 
             // The worker blocked in WaitOne never sees this flag, so Join usually times out after
             // a second.
-            m_QuiteFlag = true;
+            m_QuitFlag = true;
 
             // wait up to a second for the thread to die smoothly
             if (m_Thread != null &&
@@ -241,7 +241,7 @@ namespace Garvavia.Threading
 		public void SleepTillAllMessagesDequeued()
 		{
 			// Busy spin with no sleep; it returns once the worker is blocked waiting.
-			while (!m_WaitingForProccessing)
+			while (!m_WaitingForProcessing)
 				continue;
 		}
         #endregion

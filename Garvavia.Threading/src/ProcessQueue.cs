@@ -28,9 +28,9 @@ namespace Garvavia.Threading
 		public event EventHandler<ThreadingEventArgs<T>> ProcessItem;
         private readonly Thread m_Thread;
 
-        private volatile bool m_QuiteFlag;
+        private volatile bool m_QuitFlag;
 
-        private volatile bool m_WaitingForProccessing;
+        private volatile bool m_WaitingForProcessing;
 
         public ProcessQueue() : this("Process Queue")
 		{
@@ -62,7 +62,7 @@ namespace Garvavia.Threading
 		/// </summary>
 		public bool WaitingForMessage
 		{
-			get { return m_WaitingForProccessing; }
+			get { return m_WaitingForProcessing; }
 		}
 
 		/// <summary>
@@ -120,13 +120,13 @@ namespace Garvavia.Threading
 
 					if (itemsInQueue == 0)
 					{
-						m_WaitingForProccessing = true;
+						m_WaitingForProcessing = true;
 						m_ProcessingFlag.WaitOne();
-						m_WaitingForProccessing = false;
+						m_WaitingForProcessing = false;
 
 						// Stop sets the event after the flag, which lets the worker leave here
 						// without taking more items.
-						if (m_QuiteFlag) 
+						if (m_QuitFlag) 
 							break;
 					}
 
@@ -141,7 +141,7 @@ namespace Garvavia.Threading
 				catch(ThreadAbortException)
 				{
 					//when this ocours stop processing
-					m_QuiteFlag = true;
+					m_QuitFlag = true;
 				}
 				catch(Exception Ex)
 				{
@@ -151,7 +151,7 @@ namespace Garvavia.Threading
 				}
 			}
 				
-			while (!m_QuiteFlag);
+			while (!m_QuitFlag);
 		}
 
 		/// <summary>
@@ -165,9 +165,7 @@ namespace Garvavia.Threading
 				if (m_ItemsToProcess.Count == 0)
 					return default;
 
-				T item = m_ItemsToProcess.Dequeue();
-
-				return item;
+				return m_ItemsToProcess.Dequeue();
 			}
 		}
 
@@ -213,7 +211,7 @@ namespace Garvavia.Threading
 		/// </summary>		
 		public void Stop()
 		{
-			m_QuiteFlag = true;
+			m_QuitFlag = true;
 
 			// Wakes a worker blocked in WaitOne so it can see the flag and leave.
 			m_ProcessingFlag.Set();
@@ -228,7 +226,7 @@ namespace Garvavia.Threading
 
 		public void SleepTillAllMessagesDequeued()
 		{
-			while (!m_WaitingForProccessing)
+			while (!m_WaitingForProcessing)
 				continue;
 		}
 		#endregion

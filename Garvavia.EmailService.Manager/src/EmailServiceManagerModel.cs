@@ -318,7 +318,7 @@ namespace Garvavia.EmailService.Manager
 		public event EventHandler SettingsChanged;
         public event EventHandler<DeviceEventArgs> DeviceSelected;
         public event EventHandler<DeviceEventArgs> DeviceAdded;
-        public delegate void ProgressChange(string progressMessage, int progresssIndex, int progressTotal);
+        public delegate void ProgressChange(string progressMessage, int progressIndex, int progressTotal);
 
         public event ProgressChange LoadingProgressChange;
         public delegate void LoadingCompleteDelegate();

@@ -519,18 +519,18 @@ namespace Garvavia.EmailService.Manager
 
 			foreach (string path in paths)
 				{
-				IPluginFactory pma = LoadPlugin(path);
+				IPluginFactory pluginFactory = LoadPlugin(path);
 				// Count is bumped before the null checks, so failed plugins still advance
 				// progress.
 				count++;
-                if (pma == null)
+                if (pluginFactory == null)
                     {
                     string result2 = string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path));
                     OnProgressChange(result2, count, (paths.Count + 1));
                     continue;
                     }
 
-				PluginInformation pi = pma.GetProtocolInformation();
+				PluginInformation pi = pluginFactory.GetProtocolInformation();
 				if (pi == null)
                     {
                     string result2 = string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path));

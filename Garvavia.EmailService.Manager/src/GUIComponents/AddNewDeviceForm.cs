@@ -71,7 +71,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             MachineProtocolsListView.Items.Add(protocolItem);
         }
 
-        private void AddNewMachineForm_Load(object sender, EventArgs e)
+        private void AddNewDeviceForm_Load(object sender, EventArgs e)
         {
             // Stays disabled until a selection exists, so the click handler can assume
             // SelectedItems[0] is present.
@@ -100,7 +100,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             AddDeviceButton.Enabled = (MachineProtocolsListView.SelectedItems.Count != 0);
         }
 
-        private void AddMachineButton_Click(object sender, EventArgs e)
+        private void AddDeviceButton_Click(object sender, EventArgs e)
         {
             // MultiSelect is off, so at most one item is selected; its text is the plugin key used
             // to create the entry.
@@ -144,7 +144,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             AddDeviceButton.TabIndex = 0;
             AddDeviceButton.Text = "Add Device";
             AddDeviceButton.UseVisualStyleBackColor = true;
-            AddDeviceButton.Click += new EventHandler(AddMachineButton_Click);
+            AddDeviceButton.Click += new EventHandler(AddDeviceButton_Click);
 
             CancelAddButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             CancelAddButton.Location = new Point(430, 322);
@@ -185,7 +185,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             Icon = (Icon)resources.GetObject("$this.Icon");
             Name = "AddNewDeviceForm";
             Text = "Add New Device...";
-            Load += new EventHandler(AddNewMachineForm_Load);
+            Load += new EventHandler(AddNewDeviceForm_Load);
             ResumeLayout(false);
         }
     }

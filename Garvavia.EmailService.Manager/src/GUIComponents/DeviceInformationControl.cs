@@ -86,7 +86,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 			this.OnSettingsChanged();
 		}
 
-		private void MachineInformationControl_SettingsChanged(object sender, EventArgs e)
+		private void machineProtocolControl_SettingsChanged(object sender, EventArgs e)
 		{
 			this.OnSettingsChanged();
 		}
@@ -277,7 +277,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 				// again would otherwise stack a second subscription, and one click would open the
 				// test form twice.
 				UIconfig.TestEmail -= machineProtocolControl_TestEmail;
-				UIconfig.SettingsChanged -= this.MachineInformationControl_SettingsChanged;
+				UIconfig.SettingsChanged -= this.machineProtocolControl_SettingsChanged;
 				
 				var eventsFire = m_EventsFire;
 				m_EventsFire = false;
@@ -308,7 +308,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
 
 				// Bind keeps its own events muted until it ends.
 				m_EventsFire = eventsFire;
-				UIconfig.SettingsChanged += this.MachineInformationControl_SettingsChanged;
+				UIconfig.SettingsChanged += this.machineProtocolControl_SettingsChanged;
 				UIconfig.TestEmail += machineProtocolControl_TestEmail;
 			}
 			else

@@ -525,16 +525,14 @@ namespace Garvavia.EmailService.Manager
 				count++;
                 if (pluginFactory == null)
                     {
-                    string result2 = string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path));
-                    OnProgressChange(result2, count, (paths.Count + 1));
+                    OnProgressChange(string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path)), count, (paths.Count + 1));
                     continue;
                     }
 
 				PluginInformation pi = pluginFactory.GetProtocolInformation();
 				if (pi == null)
                     {
-                    string result2 = string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path));
-                    OnProgressChange(result2, count, (paths.Count + 1));
+                    OnProgressChange(string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path)), count, (paths.Count + 1));
 
 					continue;
                     }

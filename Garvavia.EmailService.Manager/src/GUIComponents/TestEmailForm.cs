@@ -217,8 +217,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
         private static string NowFormattedString()
         {
             var date = DateTime.Now;
-            var nowAsString = date.ToShortDateString() + " " + date.ToLongTimeString() + " - ";
-            return nowAsString;
+            return date.ToShortDateString() + " " + date.ToLongTimeString() + " - ";
         }
 
         private static string CleanedFormattedText(string message)

@@ -309,7 +309,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
             var textSize = e.Graphics.MeasureString(textToDisplay, e.Item.Font);
             // The text is drawn 10 pixels above the vertical centre of the item, so the highlight
             // uses the same offset to sit behind it.
-            e.Graphics.FillRectangle(Brushes.LightBlue, (float)(e.Bounds.X + itemImage.Width + 2), (float)(e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10), textSize.Width, textSize.Height);
+            e.Graphics.FillRectangle(Brushes.LightBlue, e.Bounds.X + itemImage.Width + 2, e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10, textSize.Width, textSize.Height);
 
             DrawListItem(e, textToDisplay, itemImage);
         }
@@ -318,7 +318,7 @@ namespace Garvavia.EmailService.Manager.GUIComponents
         {
             e.Graphics.DrawImage(itemImage, e.Item.Bounds.Left, e.Item.Bounds.Top, itemImage.Width, itemImage.Height);
             using (var textBrush = new SolidBrush(e.Item.ForeColor))
-                e.Graphics.DrawString(textToDisplay, e.Item.Font, textBrush, (float)(e.Bounds.X + itemImage.Width), (float)(e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10));
+                e.Graphics.DrawString(textToDisplay, e.Item.Font, textBrush, e.Bounds.X + itemImage.Width, e.Item.Bounds.Top + (e.Item.Bounds.Bottom - e.Item.Bounds.Top) / 2 - 10);
         }
     }
 }

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using DeviceEntry = Garvavia.EmailService.Manager.DeviceEntry;
 
 namespace Garvavia.EmailService.Manager
 	{

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using DeviceEntry = Garvavia.EmailService.Manager.DeviceEntry;
 
 namespace Garvavia.EmailService.Manager
 	{
@@ -318,7 +317,7 @@ namespace Garvavia.EmailService.Manager
 		public event EventHandler SettingsChanged;
         public event EventHandler<DeviceEventArgs> DeviceSelected;
         public event EventHandler<DeviceEventArgs> DeviceAdded;
-        public delegate void ProgressChange(string progressMessage, int progresssIndex, int progressTotal);
+        public delegate void ProgressChange(string progressMessage, int progressIndex, int progressTotal);
 
         public event ProgressChange LoadingProgressChange;
         public delegate void LoadingCompleteDelegate();
@@ -519,22 +518,20 @@ namespace Garvavia.EmailService.Manager
 
 			foreach (string path in paths)
 				{
-				IPluginFactory pma = LoadPlugin(path);
+				IPluginFactory pluginFactory = LoadPlugin(path);
 				// Count is bumped before the null checks, so failed plugins still advance
 				// progress.
 				count++;
-                if (pma == null)
+                if (pluginFactory == null)
                     {
-                    string result2 = string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path));
-                    OnProgressChange(result2, count, (paths.Count + 1));
+                    OnProgressChange(string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path)), count, (paths.Count + 1));
                     continue;
                     }
 
-				PluginInformation pi = pma.GetProtocolInformation();
+				PluginInformation pi = pluginFactory.GetProtocolInformation();
 				if (pi == null)
                     {
-                    string result2 = string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path));
-                    OnProgressChange(result2, count, (paths.Count + 1));
+                    OnProgressChange(string.Format("Failed to load plugin: {0}", Path.GetFileNameWithoutExtension(path)), count, (paths.Count + 1));
 
 					continue;
                     }

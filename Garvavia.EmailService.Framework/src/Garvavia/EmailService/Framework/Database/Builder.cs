@@ -20,20 +20,20 @@ namespace Garvavia.EmailService.Framework.Database
             // The converted type is not used below; every result is the SQL Server implementation.
             DatabaseType type = DatabaseTypeConverter.ToDatabaseType(connectInfo.Type);
 
-            Database.SQL.Database databsae = new Database.SQL.Database();
+            Database.SQL.Database database = new Database.SQL.Database();
             if (string.IsNullOrEmpty(customConnectString))
             {
-                databsae.ConnectionString = 
+                database.ConnectionString = 
                     string.Format("Data Source={0};" + "Initial Catalog={1};" + "Persist Security Info=True;" 
                     + "User ID={2};" + "Password={3};" 
                         + "Connect Timeout=120", connectInfo.Source, connectInfo.Name, connectInfo.UserName, connectInfo.Password);
             }
             else
             {
-                databsae.ConnectionString = customConnectString;
+                database.ConnectionString = customConnectString;
             }
 
-            return databsae;
+            return database;
         }
     }
 }

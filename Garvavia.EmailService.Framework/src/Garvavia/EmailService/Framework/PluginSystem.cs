@@ -208,7 +208,7 @@ namespace Garvavia.EmailService.Framework
                 return null;
             }
 
-            string implemetnFullName = null;
+            string implementationFullName = null;
 
             try
             {
@@ -225,7 +225,7 @@ namespace Garvavia.EmailService.Framework
                     // ignored.
                     if (faces.Contains(i))
                     {
-                        implemetnFullName = (type.FullName);
+                        implementationFullName = (type.FullName);
                         break;
                     }
                 }
@@ -238,13 +238,13 @@ namespace Garvavia.EmailService.Framework
             {
                 // The second argument makes the type-name lookup ignore case; the "as" cast gives
                 // null if the instance is not an IPluginFactory.
-                ret = assembly.CreateInstance(implemetnFullName, true) as IPluginFactory;
+                ret = assembly.CreateInstance(implementationFullName, true) as IPluginFactory;
             }
             catch (Exception ex)
             {
                 EventLog.WriteEntry(m_ServiceLogName,
                     "Loading " + assemblyName + " failed.\r\n config class name:\r\n"
-                               + implemetnFullName + "\r\n" + assembly.FullName + "\r\n"
+                               + implementationFullName + "\r\n" + assembly.FullName + "\r\n"
                                + ex.Message + "\r\n\r\n" + ex.StackTrace + "\r\n\r\n"
                                + ex.InnerException + "\r\n\r\n");
                 return null;

@@ -46,7 +46,7 @@ namespace Garvavia.EmailService.Framework
         /// <summary>
         /// Volatile so the worker thread sees the stop request without taking a lock.
         /// </summary>
-        private volatile bool m_QuiteFlag;
+        private volatile bool m_QuitFlag;
         /// <summary>
         /// Auto-reset, so each Set wakes the waiting worker once; messages queued in the meantime
         /// are still drained because the queue is checked first.
@@ -102,7 +102,7 @@ namespace Garvavia.EmailService.Framework
         /// </summary>
         public void Stop()
         {
-            m_QuiteFlag = true;
+            m_QuitFlag = true;
             // Wakes a worker waiting on an empty queue so it sees the flag and ends.
             m_SendingFlag.Set();
             // Gives the worker up to one second to finish, then aborts it; the worker catches
@@ -210,7 +210,7 @@ namespace Garvavia.EmailService.Framework
                         continue;
                     }
 
-                } while (!m_QuiteFlag);
+                } while (!m_QuitFlag);
             }
             catch (ThreadAbortException)
             {

@@ -41,7 +41,7 @@ namespace Garvavia.EmailService.Framework
         /// <summary>
         /// Upper limit on how long Stop waits for the worker to finish before aborting it.
         /// </summary>
-        private const int m_ThreeStrikeTimeoutInMilliSeconds = 1000;
+        private const int m_StopTimeoutInMilliSeconds = 1000;
         private readonly Thread m_Thread = null;
         /// <summary>
         /// Volatile so the worker thread sees the stop request without taking a lock.
@@ -107,7 +107,7 @@ namespace Garvavia.EmailService.Framework
             m_SendingFlag.Set();
             // Gives the worker up to one second to finish, then aborts it; the worker catches
             // ThreadAbortException.
-            m_Thread.Join(m_ThreeStrikeTimeoutInMilliSeconds);
+            m_Thread.Join(m_StopTimeoutInMilliSeconds);
             if (m_Thread != null)
                 m_Thread.Abort();
         }

@@ -982,7 +982,7 @@ namespace Garvavia.EmailService.Framework {
         /// Logs a message per machine, internally is dependent on machine id of -1 which indicates N/A or Service.
         /// </summary>
         private void LogPerMachineMessage(Garvavia.EmailService.Plugins.DeviceLogEventArgs e) {
-            string logMessage = string.Empty;
+            string logPath = string.Empty;
             GarvaviaFileLoggerMessageEventArgs args;
 
             lock (m_Config) {
@@ -990,20 +990,20 @@ namespace Garvavia.EmailService.Framework {
                 // when that log is enabled. Otherwise it indexes the configuration with the
                 // negative ID.
                 if (e.MachineID < 0 && m_Config.ServiceLogEnabled) {
-                    logMessage = m_Config.ServiceLogPath;
+                    logPath = m_Config.ServiceLogPath;
                 }
                 else {
-                    logMessage = m_Config[e.MachineID].LogPath;
+                    logPath = m_Config[e.MachineID].LogPath;
                 }
             }
             // An empty path means there is nowhere to write, so the message is dropped.
-            if (logMessage == string.Empty) {
+            if (logPath == string.Empty) {
                 return;
             }
 
             //create new message with message to send, and then send
             args = new GarvaviaFileLoggerMessageEventArgs();
-            args.FilePath = logMessage;
+            args.FilePath = logPath;
             args.LogMessageReceived = e.Message;
             args.MachineID = (uint)e.MachineID;
             args.MessageReceived = e.Message;

@@ -1087,18 +1087,18 @@ namespace Garvavia.EmailService.Framework {
         public static string GetVersionInformation(string startupPath) {
 
             //File paths and names
-            string terminalPath = Path.Combine(startupPath, "Garvavia Email Service Manager v12.exe");
+            string managerPath = Path.Combine(startupPath, "Garvavia Email Service Manager v12.exe");
             //Verify the existence of the files
-            if (!File.Exists(terminalPath)) {
+            if (!File.Exists(managerPath)) {
                 // If the manager executable is missing, the start log shows an empty version.
                 return string.Empty;
             }
 
             //Get the file version infromation
-            System.Diagnostics.FileVersionInfo terminalVersionInfo =
-                System.Diagnostics.FileVersionInfo.GetVersionInfo(terminalPath);
+            System.Diagnostics.FileVersionInfo managerVersionInfo =
+                System.Diagnostics.FileVersionInfo.GetVersionInfo(managerPath);
 
-            return terminalVersionInfo.FileVersion;
+            return managerVersionInfo.FileVersion;
         }
 
         /// <summary>

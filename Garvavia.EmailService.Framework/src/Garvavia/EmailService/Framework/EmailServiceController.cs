@@ -397,16 +397,15 @@ namespace Garvavia.EmailService.Framework {
             bool success = false;
 
             try {
-                uint machineIDFromParam = machineID;
                 // The plugin decides whether the settings are acceptable. A false result still
                 // adds a placeholder so that the IDs do not shift.
-                success = terminal.LoadSettings(config, m_DatabaseProcessor , machineIDFromParam);
+                success = terminal.LoadSettings(config, m_DatabaseProcessor , machineID);
                 if (success) {
                     m_Machines.Add(terminal);
                     terminal.LogError += new EventHandler<DeviceLogEventArgs>(terminal_LogError);
                     terminal.SendEmail += new EventHandler<EmailMessageEventArgs>(terminal_SendEmail);
                     string logMsg = string.Format("Successfully loaded machine '{0}'", config.DeviceName);
-                    LogPerMachineStartMessage(machineIDFromParam);
+                    LogPerMachineStartMessage(machineID);
                     m_Logging[LogSystem.MainTextLogKey].WriteEntry(logMsg, EventLogEntryType.Error);
                     m_Logging[config.LogPath].WriteEntry(logMsg, EventLogEntryType.Error);
                     m_Logging["Trace - " + config.LogPath].WriteEntry(logMsg, EventLogEntryType.Error);
@@ -641,15 +640,12 @@ namespace Garvavia.EmailService.Framework {
             // This checks the settings path from Resources, not the path parameter. Callers pass
             // the same value.
             if (File.Exists(Resources.SettingsSavePath) == false) {
-                string log = Resources.ErrorLoadingConfigurationFile;
-                m_Logging[LogSystem.EventLogKey].WriteEntry(log, EventLogEntryType.Error);
+                m_Logging[LogSystem.EventLogKey].WriteEntry(Resources.ErrorLoadingConfigurationFile, EventLogEntryType.Error);
                 return null;
             }
 
             //load configuration details
-            EmailServiceConfiguration x = new EmailServiceConfiguration(path);
-
-            return x;
+            return new EmailServiceConfiguration(path);
         }
         #endregion        
 
@@ -773,9 +769,7 @@ namespace Garvavia.EmailService.Framework {
             
             if (!config.Disabled) {               
                 //bind terminal events
-                bool loaded = LoadTerminal(terminal, config, machineID);
-
-                return loaded;
+                return LoadTerminal(terminal, config, machineID);
             }
             // A disabled machine counts as success but adds nothing to m_Machines.
             return true;
@@ -871,8 +865,7 @@ namespace Garvavia.EmailService.Framework {
         /// Log from the database.
         /// </summary>
         void m_DatabaseProcessor_LogFailureSent(object sender, DeviceLogEventArgs e) {
-            string message = e.Message;
-            m_Logging[LogSystem.MainTextLogKey].WriteEntry(message, EventLogEntryType.Error);
+            m_Logging[LogSystem.MainTextLogKey].WriteEntry(e.Message, EventLogEntryType.Error);
         }
 
         /// <summary>

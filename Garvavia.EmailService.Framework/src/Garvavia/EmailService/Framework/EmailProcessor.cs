@@ -70,14 +70,12 @@ namespace Garvavia.EmailService.Framework
             SmtpClient = new SmtpClient();
 
             // The thread is created here but only started by Start.
-            Thread newThread = new Thread(SendingThread);
+            m_Thread = new Thread(SendingThread);
 
-            newThread.Name = "Email Service Sending Thread";
+            m_Thread.Name = "Email Service Sending Thread";
             // en-US culture keeps exception and log text the same whatever the host's locale.
-            newThread.CurrentCulture = new CultureInfo("en-US");
-            newThread.CurrentUICulture = new CultureInfo("en-US");
-
-            m_Thread = newThread;
+            m_Thread.CurrentCulture = new CultureInfo("en-US");
+            m_Thread.CurrentUICulture = new CultureInfo("en-US");
         }
         #endregion Constructors
     }

@@ -175,8 +175,7 @@ namespace Garvavia.EmailService.Framework
         /// </summary>
         static Assembly CurrentDomain_ReflectionOnlyAssemblyResolve(object sender, ResolveEventArgs args)
         {
-            Assembly asm = Assembly.ReflectionOnlyLoad(args.Name);
-            return asm;
+            return Assembly.ReflectionOnlyLoad(args.Name);
         }
 
         /// <summary>Loads a plugin factory dynamically given the dynamic library path.</summary>

@@ -858,7 +858,7 @@ namespace Garvavia.EmailService.Framework {
                     }
                 }
             }
-            m_Machines[position].EnqueueDatabaseResponse((int)e.QueryID, e.Results);
+            m_Machines[position].EnqueueDatabaseResponse(e.QueryID, e.Results);
         }
 
         /// <summary>
@@ -1013,7 +1013,7 @@ namespace Garvavia.EmailService.Framework {
             GarvaviaFileLoggerMessageEventArgs args = new GarvaviaFileLoggerMessageEventArgs();
             lock (m_Config) {
                 args.FilePath = m_Config[(int)machineID].LogPath;
-                args.MachineID = (uint)machineID;
+                args.MachineID = machineID;
                 args.ReceivedAt = DateTime.Now;
                 // Marked as sent so the writer records the message without the protocol prefix or
                 // line-break escaping.

@@ -39,7 +39,7 @@ namespace Garvavia.EmailService.Tray
 		/// Any failure reading the version is swallowed and leaves the earlier "not installed"
 		/// tooltip in place.
 		/// </summary>
-		private void LoadTrayToolTopText()
+		private void LoadTrayToolTipText()
 		{
 			try
 			{
@@ -100,7 +100,7 @@ namespace Garvavia.EmailService.Tray
 			ShowInTaskbar = false;
 			LoadGarvaviaMailServiceTrayIcon();
 			LoadTrayMenuItems();
-			LoadTrayToolTopText();
+			LoadTrayToolTipText();
 			m_GarvaviaMailServiceTrayIcon.Enabled = true;
 		}
 

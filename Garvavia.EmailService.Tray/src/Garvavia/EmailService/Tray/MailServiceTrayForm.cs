@@ -68,9 +68,9 @@ namespace Garvavia.EmailService.Tray
 			// Replaces the menu created above, so the running and disabled states share one menu
 			// object and one Restart item.
 			m_GarvaviaMailServiceTrayIcon.DisabledTrayMenu = m_GarvaviaMailServiceTrayIcon.RunningTrayMenu;
-			System.Windows.Forms.MenuItem notIntalledMenu = new System.Windows.Forms.MenuItem("Garvavia Mail Service is not installed");
-			notIntalledMenu.Enabled = true;
-			m_GarvaviaMailServiceTrayIcon.UninstalledTrayMenu.MenuItems.Add(notIntalledMenu);
+			System.Windows.Forms.MenuItem notInstalledMenu = new System.Windows.Forms.MenuItem("Garvavia Mail Service is not installed");
+			notInstalledMenu.Enabled = true;
+			m_GarvaviaMailServiceTrayIcon.UninstalledTrayMenu.MenuItems.Add(notInstalledMenu);
 		}
 
 		#endregion Load

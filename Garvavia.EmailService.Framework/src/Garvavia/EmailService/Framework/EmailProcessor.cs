@@ -41,12 +41,12 @@ namespace Garvavia.EmailService.Framework
         /// <summary>
         /// Upper limit on how long Stop waits for the worker to finish before aborting it.
         /// </summary>
-        private const int m_ThreeStrikeTimeoutInMilliSeconds = 1000;
+        private const int m_StopTimeoutInMilliSeconds = 1000;
         private readonly Thread m_Thread = null;
         /// <summary>
         /// Volatile so the worker thread sees the stop request without taking a lock.
         /// </summary>
-        private volatile bool m_QuiteFlag;
+        private volatile bool m_QuitFlag;
         /// <summary>
         /// Auto-reset, so each Set wakes the waiting worker once; messages queued in the meantime
         /// are still drained because the queue is checked first.
@@ -70,14 +70,12 @@ namespace Garvavia.EmailService.Framework
             SmtpClient = new SmtpClient();
 
             // The thread is created here but only started by Start.
-            Thread newThread = new Thread(SendingThread);
+            m_Thread = new Thread(SendingThread);
 
-            newThread.Name = "Email Service Sending Thread";
+            m_Thread.Name = "Email Service Sending Thread";
             // en-US culture keeps exception and log text the same whatever the host's locale.
-            newThread.CurrentCulture = new CultureInfo("en-US");
-            newThread.CurrentUICulture = new CultureInfo("en-US");
-
-            m_Thread = newThread;
+            m_Thread.CurrentCulture = new CultureInfo("en-US");
+            m_Thread.CurrentUICulture = new CultureInfo("en-US");
         }
         #endregion Constructors
     }
@@ -102,12 +100,12 @@ namespace Garvavia.EmailService.Framework
         /// </summary>
         public void Stop()
         {
-            m_QuiteFlag = true;
+            m_QuitFlag = true;
             // Wakes a worker waiting on an empty queue so it sees the flag and ends.
             m_SendingFlag.Set();
             // Gives the worker up to one second to finish, then aborts it; the worker catches
             // ThreadAbortException.
-            m_Thread.Join(m_ThreeStrikeTimeoutInMilliSeconds);
+            m_Thread.Join(m_StopTimeoutInMilliSeconds);
             if (m_Thread != null)
                 m_Thread.Abort();
         }
@@ -210,7 +208,7 @@ namespace Garvavia.EmailService.Framework
                         continue;
                     }
 
-                } while (!m_QuiteFlag);
+                } while (!m_QuitFlag);
             }
             catch (ThreadAbortException)
             {

@@ -397,16 +397,15 @@ namespace Garvavia.EmailService.Framework {
             bool success = false;
 
             try {
-                uint machineIDFromParam = machineID;
                 // The plugin decides whether the settings are acceptable. A false result still
                 // adds a placeholder so that the IDs do not shift.
-                success = terminal.LoadSettings(config, m_DatabaseProcessor , machineIDFromParam);
+                success = terminal.LoadSettings(config, m_DatabaseProcessor , machineID);
                 if (success) {
                     m_Machines.Add(terminal);
                     terminal.LogError += new EventHandler<DeviceLogEventArgs>(terminal_LogError);
                     terminal.SendEmail += new EventHandler<EmailMessageEventArgs>(terminal_SendEmail);
                     string logMsg = string.Format("Successfully loaded machine '{0}'", config.DeviceName);
-                    LogPerMachineStartMessage(machineIDFromParam);
+                    LogPerMachineStartMessage(machineID);
                     m_Logging[LogSystem.MainTextLogKey].WriteEntry(logMsg, EventLogEntryType.Error);
                     m_Logging[config.LogPath].WriteEntry(logMsg, EventLogEntryType.Error);
                     m_Logging["Trace - " + config.LogPath].WriteEntry(logMsg, EventLogEntryType.Error);
@@ -641,15 +640,12 @@ namespace Garvavia.EmailService.Framework {
             // This checks the settings path from Resources, not the path parameter. Callers pass
             // the same value.
             if (File.Exists(Resources.SettingsSavePath) == false) {
-                string log = Resources.ErrorLoadingConfigurationFile;
-                m_Logging[LogSystem.EventLogKey].WriteEntry(log, EventLogEntryType.Error);
+                m_Logging[LogSystem.EventLogKey].WriteEntry(Resources.ErrorLoadingConfigurationFile, EventLogEntryType.Error);
                 return null;
             }
 
             //load configuration details
-            EmailServiceConfiguration x = new EmailServiceConfiguration(path);
-
-            return x;
+            return new EmailServiceConfiguration(path);
         }
         #endregion        
 
@@ -773,9 +769,7 @@ namespace Garvavia.EmailService.Framework {
             
             if (!config.Disabled) {               
                 //bind terminal events
-                bool loaded = LoadTerminal(terminal, config, machineID);
-
-                return loaded;
+                return LoadTerminal(terminal, config, machineID);
             }
             // A disabled machine counts as success but adds nothing to m_Machines.
             return true;
@@ -864,15 +858,14 @@ namespace Garvavia.EmailService.Framework {
                     }
                 }
             }
-            m_Machines[position].EnqueueDatabaseResponse((int)e.QueryID, e.Results);
+            m_Machines[position].EnqueueDatabaseResponse(e.QueryID, e.Results);
         }
 
         /// <summary>
         /// Log from the database.
         /// </summary>
         void m_DatabaseProcessor_LogFailureSent(object sender, DeviceLogEventArgs e) {
-            string message = e.Message;
-            m_Logging[LogSystem.MainTextLogKey].WriteEntry(message, EventLogEntryType.Error);
+            m_Logging[LogSystem.MainTextLogKey].WriteEntry(e.Message, EventLogEntryType.Error);
         }
 
         /// <summary>
@@ -982,7 +975,7 @@ namespace Garvavia.EmailService.Framework {
         /// Logs a message per machine, internally is dependent on machine id of -1 which indicates N/A or Service.
         /// </summary>
         private void LogPerMachineMessage(Garvavia.EmailService.Plugins.DeviceLogEventArgs e) {
-            string logMessage = string.Empty;
+            string logPath = string.Empty;
             GarvaviaFileLoggerMessageEventArgs args;
 
             lock (m_Config) {
@@ -990,20 +983,20 @@ namespace Garvavia.EmailService.Framework {
                 // when that log is enabled. Otherwise it indexes the configuration with the
                 // negative ID.
                 if (e.MachineID < 0 && m_Config.ServiceLogEnabled) {
-                    logMessage = m_Config.ServiceLogPath;
+                    logPath = m_Config.ServiceLogPath;
                 }
                 else {
-                    logMessage = m_Config[e.MachineID].LogPath;
+                    logPath = m_Config[e.MachineID].LogPath;
                 }
             }
             // An empty path means there is nowhere to write, so the message is dropped.
-            if (logMessage == string.Empty) {
+            if (logPath == string.Empty) {
                 return;
             }
 
             //create new message with message to send, and then send
             args = new GarvaviaFileLoggerMessageEventArgs();
-            args.FilePath = logMessage;
+            args.FilePath = logPath;
             args.LogMessageReceived = e.Message;
             args.MachineID = (uint)e.MachineID;
             args.MessageReceived = e.Message;
@@ -1020,7 +1013,7 @@ namespace Garvavia.EmailService.Framework {
             GarvaviaFileLoggerMessageEventArgs args = new GarvaviaFileLoggerMessageEventArgs();
             lock (m_Config) {
                 args.FilePath = m_Config[(int)machineID].LogPath;
-                args.MachineID = (uint)machineID;
+                args.MachineID = machineID;
                 args.ReceivedAt = DateTime.Now;
                 // Marked as sent so the writer records the message without the protocol prefix or
                 // line-break escaping.
@@ -1087,18 +1080,18 @@ namespace Garvavia.EmailService.Framework {
         public static string GetVersionInformation(string startupPath) {
 
             //File paths and names
-            string terminalPath = Path.Combine(startupPath, "Garvavia Email Service Manager v12.exe");
+            string managerPath = Path.Combine(startupPath, "Garvavia Email Service Manager v12.exe");
             //Verify the existence of the files
-            if (!File.Exists(terminalPath)) {
+            if (!File.Exists(managerPath)) {
                 // If the manager executable is missing, the start log shows an empty version.
                 return string.Empty;
             }
 
             //Get the file version infromation
-            System.Diagnostics.FileVersionInfo terminalVersionInfo =
-                System.Diagnostics.FileVersionInfo.GetVersionInfo(terminalPath);
+            System.Diagnostics.FileVersionInfo managerVersionInfo =
+                System.Diagnostics.FileVersionInfo.GetVersionInfo(managerPath);
 
-            return terminalVersionInfo.FileVersion;
+            return managerVersionInfo.FileVersion;
         }
 
         /// <summary>

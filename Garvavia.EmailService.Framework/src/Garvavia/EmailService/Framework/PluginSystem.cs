@@ -175,8 +175,7 @@ namespace Garvavia.EmailService.Framework
         /// </summary>
         static Assembly CurrentDomain_ReflectionOnlyAssemblyResolve(object sender, ResolveEventArgs args)
         {
-            Assembly asm = Assembly.ReflectionOnlyLoad(args.Name);
-            return asm;
+            return Assembly.ReflectionOnlyLoad(args.Name);
         }
 
         /// <summary>Loads a plugin factory dynamically given the dynamic library path.</summary>
@@ -208,7 +207,7 @@ namespace Garvavia.EmailService.Framework
                 return null;
             }
 
-            string implemetnFullName = null;
+            string implementationFullName = null;
 
             try
             {
@@ -225,7 +224,7 @@ namespace Garvavia.EmailService.Framework
                     // ignored.
                     if (faces.Contains(i))
                     {
-                        implemetnFullName = (type.FullName);
+                        implementationFullName = (type.FullName);
                         break;
                     }
                 }
@@ -238,13 +237,13 @@ namespace Garvavia.EmailService.Framework
             {
                 // The second argument makes the type-name lookup ignore case; the "as" cast gives
                 // null if the instance is not an IPluginFactory.
-                ret = assembly.CreateInstance(implemetnFullName, true) as IPluginFactory;
+                ret = assembly.CreateInstance(implementationFullName, true) as IPluginFactory;
             }
             catch (Exception ex)
             {
                 EventLog.WriteEntry(m_ServiceLogName,
                     "Loading " + assemblyName + " failed.\r\n config class name:\r\n"
-                               + implemetnFullName + "\r\n" + assembly.FullName + "\r\n"
+                               + implementationFullName + "\r\n" + assembly.FullName + "\r\n"
                                + ex.Message + "\r\n\r\n" + ex.StackTrace + "\r\n\r\n"
                                + ex.InnerException + "\r\n\r\n");
                 return null;

@@ -22,15 +22,15 @@ namespace Garvavia.EmailService.Framework
     }
     // End Event Handlers
 
-    // Start Properities
+    // Start Properties
     public partial class EmailProcessor
     {
-        #region Properities
+        #region Properties
         /// <summary>
         /// The SMTP client used to send the queued messages.
         /// </summary>
         public SmtpClient SmtpClient { get; set; }
-        #endregion Properities
+        #endregion Properties
     }
     //End Properities
 
